@@ -1,0 +1,92 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ShowBodyKit : MonoBehaviour
+{
+	public ShowBodyKit()
+	{
+	}
+
+	public virtual void OnEnable()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		if (carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().SelectedBodyKit == BodyKitIndex)
+		{
+			myLabel.text = "APPLIED";
+			Ribbon.color = AppliedColor;
+		}
+		else
+		{
+			myLabel.text = "AVAILABLE";
+			Ribbon.color = OwnedColor;
+		}
+	}
+
+	public virtual void OnClick()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		SelectedCar = carManager.CarIndex;
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)) == "Unlocked")
+			{
+				if (myLabel.text == "APPLIED")
+				{
+					ApplyButton.SetActive(false);
+				}
+				else
+				{
+					ApplyButton.GetComponent<ApplyBodyKit>().BodyKitIndex = BodyKitIndex;
+					ApplyButton.SetActive(true);
+				}
+				PurchaseButton.SetActive(false);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
+			}
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)) == "Locked")
+			{
+				ApplyButton.SetActive(false);
+				PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
+				PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitPrice = BodyKitPrice;
+				PurchaseButton.SetActive(true);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
+			}
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex), "Locked");
+			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
+			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitPrice = BodyKitPrice;
+			PurchaseButton.SetActive(true);
+			ApplyButton.SetActive(false);
+			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public int BodyKitIndex;
+
+	public int BodyKitPrice;
+
+	public CarManager carManager;
+
+	private int SelectedCar;
+
+	public GameObject PurchaseButton;
+
+	public GameObject ApplyButton;
+
+	public UILabel myLabel;
+
+	public UISprite Ribbon;
+
+	public Color AppliedColor;
+
+	public Color OwnedColor;
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class ShowColors : MonoBehaviour
+{
+	public ShowColors()
+	{
+	}
+
+	public virtual IEnumerator OnClick()
+	{
+		ButtonEffect.SetActive(true);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
+		CustomizationMain.SetActive(false);
+		backButton.state = myState.atColorType;
+		UnityEngine.Camera.main.GetComponent<Animation>()["CamToPaint"].normalizedTime = 0f;
+		UnityEngine.Camera.main.GetComponent<Animation>()["CamToPaint"].speed = 1f;
+		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToPaint");
+		ColorsMain.SetActive(true);
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public GameObject CustomizationMain;
+
+	public GameObject ColorsMain;
+
+	public GameObject ButtonEffect;
+
+	public BackButton backButton;
+}

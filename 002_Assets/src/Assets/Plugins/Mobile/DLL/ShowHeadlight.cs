@@ -1,0 +1,92 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ShowHeadlight : MonoBehaviour
+{
+	public ShowHeadlight()
+	{
+	}
+
+	public virtual void OnEnable()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		if (carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().SelectedHeadlight == HeadlightIndex)
+		{
+			myLabel.text = "APPLIED";
+			Ribbon.color = AppliedColor;
+		}
+		else
+		{
+			myLabel.text = "AVAILABLE";
+			Ribbon.color = OwnedColor;
+		}
+	}
+
+	public virtual void OnClick()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		SelectedCar = carManager.CarIndex;
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)) == "Unlocked")
+			{
+				if (myLabel.text == "APPLIED")
+				{
+					ApplyButton.SetActive(false);
+				}
+				else
+				{
+					ApplyButton.GetComponent<ApplyHeadlight>().HeadlightIndex = HeadlightIndex;
+					ApplyButton.SetActive(true);
+				}
+				PurchaseButton.SetActive(false);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
+			}
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)) == "Locked")
+			{
+				ApplyButton.SetActive(false);
+				PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
+				PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightPrice = HeadlightPrice;
+				PurchaseButton.SetActive(true);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
+			}
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex), "Locked");
+			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
+			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightPrice = HeadlightPrice;
+			PurchaseButton.SetActive(true);
+			ApplyButton.SetActive(false);
+			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public int HeadlightIndex;
+
+	public int HeadlightPrice;
+
+	public CarManager carManager;
+
+	private int SelectedCar;
+
+	public GameObject PurchaseButton;
+
+	public GameObject ApplyButton;
+
+	public UILabel myLabel;
+
+	public UISprite Ribbon;
+
+	public Color AppliedColor;
+
+	public Color OwnedColor;
+}

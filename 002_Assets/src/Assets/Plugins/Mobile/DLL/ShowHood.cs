@@ -1,0 +1,92 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ShowHood : MonoBehaviour
+{
+	public ShowHood()
+	{
+	}
+
+	public virtual void OnEnable()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		if (carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().SelectedHood == HoodIndex)
+		{
+			myLabel.text = "APPLIED";
+			Ribbon.color = AppliedColor;
+		}
+		else
+		{
+			myLabel.text = "AVAILABLE";
+			Ribbon.color = OwnedColor;
+		}
+	}
+
+	public virtual void OnClick()
+	{
+		PurchaseButton.SetActive(false);
+		ApplyButton.SetActive(false);
+		SelectedCar = carManager.CarIndex;
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)) == "Unlocked")
+			{
+				if (myLabel.text == "APPLIED")
+				{
+					ApplyButton.SetActive(false);
+				}
+				else
+				{
+					ApplyButton.GetComponent<ApplyHood>().HoodIndex = HoodIndex;
+					ApplyButton.SetActive(true);
+				}
+				PurchaseButton.SetActive(false);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
+			}
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)) == "Locked")
+			{
+				ApplyButton.SetActive(false);
+				PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
+				PurchaseButton.GetComponent<PurchaseHood>().HoodPrice = HoodPrice;
+				PurchaseButton.SetActive(true);
+				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
+			}
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex), "Locked");
+			PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
+			PurchaseButton.GetComponent<PurchaseHood>().HoodPrice = HoodPrice;
+			PurchaseButton.SetActive(true);
+			ApplyButton.SetActive(false);
+			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public int HoodIndex;
+
+	public int HoodPrice;
+
+	public CarManager carManager;
+
+	private int SelectedCar;
+
+	public GameObject PurchaseButton;
+
+	public GameObject ApplyButton;
+
+	public UILabel myLabel;
+
+	public UISprite Ribbon;
+
+	public Color AppliedColor;
+
+	public Color OwnedColor;
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class ShowHoodMods : MonoBehaviour
+{
+	public ShowHoodMods()
+	{
+	}
+
+	public virtual IEnumerator OnClick()
+	{
+		ButtonEffect.SetActive(true);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
+		ModsMenu.SetActive(false);
+		backButton.state = myState.atHoodMods;
+		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHoodMods"].normalizedTime = 0f;
+		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHoodMods"].speed = 1f;
+		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToHoodMods");
+		HoodModsMain.SetActive(true);
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public GameObject ModsMenu;
+
+	public GameObject HoodModsMain;
+
+	public GameObject ButtonEffect;
+
+	public BackButton backButton;
+}

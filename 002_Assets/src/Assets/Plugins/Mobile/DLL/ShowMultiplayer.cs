@@ -1,0 +1,39 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class ShowMultiplayer : MonoBehaviour
+{
+	public ShowMultiplayer()
+	{
+	}
+
+	public virtual IEnumerator OnClick()
+	{
+		ButtonEffect.SetActive(true);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
+		backButton.state = myState.atMultiplayerMain;
+		MyMenu.GetComponent<AnimSpeed>().ReverseAnim();
+		if (isCamFov)
+		{
+			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
+		}
+		NextMenu.SetActive(true);
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public GameObject MyMenu;
+
+	public GameObject NextMenu;
+
+	public bool isCamFov;
+
+	public BackButton backButton;
+
+	public GameObject ButtonEffect;
+}

@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+[Serializable]
+public class SendLevelName : MonoBehaviour
+{
+    public string LevelName;
+
+    public bool isCarSeries;
+
+    public string CarName;
+
+    public virtual void OnClick()
+    {
+        if (isCarSeries)
+        {
+            var a = default(int);
+            a = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "Lease");
+            if (a > 0)
+            {
+                a = a - 1;
+                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "Lease", a);
+            }
+        }
+        LoadLevel.LevelName = LevelName;
+        SceneManager.LoadScene("Loading", LoadSceneMode.Single);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,906 @@
+using System;
+
+[Serializable]
+public class CarCustomizationData : UnityEngine.MonoBehaviour
+{
+	public string CarName;
+
+	public string DisplayName;
+
+	public int CarIndex;
+
+	public UnityEngine.GameObject creditManager;
+
+	[UnityEngine.HeaderAttribute("Colors Settings")]
+	public UnityEngine.Color[] Colors;
+
+	public int BodyColorIndex;
+
+	public int StockColorIndex;
+
+	public int RimColorIndex;
+
+	public bool isRimMatte;
+
+	public UnityEngine.Material BodyMaterial;
+
+	public bool isBodyMatte;
+
+	[UnityEngine.HeaderAttribute("Rims Settings")]
+	public UnityEngine.GameObject[] FL_Rims;
+
+	public UnityEngine.GameObject[] FR_Rims;
+
+	public UnityEngine.GameObject[] BL_Rims;
+
+	public UnityEngine.GameObject[] BR_Rims;
+
+	public UnityEngine.Material[] RimMaterials;
+
+	public int SelectedRim;
+
+	public UnityEngine.GameObject RimModsMenu;
+
+	[UnityEngine.HeaderAttribute("Hood Settings")]
+	public bool HaveHood;
+
+	public UnityEngine.GameObject[] Hoods;
+
+	public int SelectedHood;
+
+	public UnityEngine.GameObject HoodModsMenu;
+
+	[UnityEngine.HeaderAttribute("Headlight Settings")]
+	public bool HaveHeadlight;
+
+	public UnityEngine.GameObject[] Headlights;
+
+	public int SelectedHeadlight;
+
+	public UnityEngine.GameObject HeadlightModsMenu;
+
+	[UnityEngine.HeaderAttribute("RoofScoop Settings")]
+	public bool HaveRoofScoop;
+
+	public UnityEngine.GameObject[] Scoops;
+
+	public int SelectedScoop;
+
+	public UnityEngine.GameObject ScoopModsMenu;
+
+	private int TotalMoney;
+
+	private int ModPoints;
+
+	private int TotalGold;
+
+	[UnityEngine.HeaderAttribute("Spoilers Settings")]
+	public bool HaveSpoiler;
+
+	public UnityEngine.GameObject[] Spoilers;
+
+	public int SelectedSpoiler;
+
+	public UnityEngine.GameObject SpoilerModsMenu;
+
+	[UnityEngine.HeaderAttribute("Roof Spoiler Settings")]
+	public bool HasRSpoiler;
+
+	public UnityEngine.GameObject[] RSpoilers;
+
+	public int SelectedRSpoiler;
+
+	public UnityEngine.GameObject RSpoilerModsMenu;
+
+	[UnityEngine.HeaderAttribute("Body Kits Settings")]
+	public int SelectedBodyKit;
+
+	public bool isKitSelected;
+
+	public UnityEngine.GameObject[] FrontBumpers;
+
+	public UnityEngine.GameObject[] RearBumpers;
+
+	public UnityEngine.GameObject[] Exhausts;
+
+	public UnityEngine.GameObject[] SideSkirts;
+
+	public UnityEngine.GameObject[] WheelArchs;
+
+	public UnityEngine.Transform Body;
+
+	public UnityEngine.Transform[] WheelTransforms;
+
+	public BodyKits[] KitSetup;
+
+	public UnityEngine.GameObject BodyKitModsMenu;
+
+	[UnityEngine.HeaderAttribute("Pop Ups")]
+	public UnityEngine.GameObject PurchasePopUp;
+
+	public UnityEngine.GameObject PurchaseContinue;
+
+	public UnityEngine.GameObject ErrorPopUp;
+
+	public UnityEngine.GameObject ErrorContinue;
+
+	public bool isGameplay;
+
+	public bool isEnemy;
+
+	public CarCustomizationData()
+	{
+		StockColorIndex = 20;
+		HaveHood = true;
+		HaveHeadlight = true;
+		HaveSpoiler = true;
+	}
+
+	public void OnEnable()
+	{
+		if (!isGameplay)
+		{
+			creditManager = UnityEngine.GameObject.Find("CreditManager");
+		}
+		if (isEnemy)
+		{
+			ReadEnemyData();
+		}
+		else
+		{
+			ReadCustomizationData();
+		}
+	}
+
+	public void Start()
+	{
+		if (!isGameplay)
+		{
+			creditManager = UnityEngine.GameObject.Find("CreditManager");
+		}
+	}
+
+	public void ShowBodyColor(bool matte, int ColorIndex)
+	{
+		isBodyMatte = matte;
+		if (isBodyMatte)
+		{
+			BodyMaterial.SetFloat("_Glossiness", 0.3f);
+		}
+		else
+		{
+			BodyMaterial.SetFloat("_Glossiness", 0.729f);
+		}
+		BodyColorIndex = ColorIndex;
+		BodyMaterial.color = Colors[BodyColorIndex];
+		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
+	}
+
+	public void ApplyBodyColor(bool matte, int ColorIndex)
+	{
+		isBodyMatte = matte;
+		if (isBodyMatte)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 1);
+			BodyMaterial.SetFloat("_ReflectionStrength", 0.01f);
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 0);
+			BodyMaterial.SetFloat("_Glossiness", 0.729f);
+		}
+		BodyColorIndex = ColorIndex;
+		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"), BodyColorIndex);
+	}
+
+	public void ShowRimColor(bool matte, int ColorIndex)
+	{
+		isRimMatte = matte;
+		if (isRimMatte)
+		{
+			RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
+			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0);
+		}
+		else
+		{
+			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
+			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
+		}
+		RimColorIndex = ColorIndex;
+		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
+	}
+
+	public void ApplyRimColor(bool matte, int ColorIndex)
+	{
+		isRimMatte = matte;
+		if (isRimMatte)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 1);
+			RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
+			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0);
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 0);
+			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
+			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
+		}
+		RimColorIndex = ColorIndex;
+		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"), RimColorIndex);
+	}
+
+	public void ShowRim(int RimToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		{
+			FL_Rims[i].SetActive(false);
+			FR_Rims[i].SetActive(false);
+			BL_Rims[i].SetActive(false);
+			BR_Rims[i].SetActive(false);
+		}
+		RimMaterials[RimToShow].SetColor("_Color", Colors[RimColorIndex]);
+		FL_Rims[RimToShow].SetActive(true);
+		FR_Rims[RimToShow].SetActive(true);
+		BL_Rims[RimToShow].SetActive(true);
+		BR_Rims[RimToShow].SetActive(true);
+	}
+
+	public void RimPurchase(int RimToPurchase, int RimPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= RimPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), RimToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), RimToPurchase);
+			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+			int num = ModPoints - RimPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			RimModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RimModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			RimModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = RimModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyRim(int RimToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), RimToApply);
+		SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+		RimModsMenu.SetActive(false);
+		RimModsMenu.SetActive(true);
+	}
+
+	public void ShowHood(int HoodToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Hoods); i++)
+		{
+			Hoods[i].SetActive(false);
+		}
+		Hoods[HoodToShow].SetActive(true);
+	}
+
+	public void HoodPurchase(int HoodToPurchase, int HoodPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= HoodPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), HoodToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), HoodToPurchase);
+			SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+			int num = ModPoints - HoodPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			HoodModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HoodModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			HoodModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = HoodModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyHood(int HoodToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), HoodToApply);
+		SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+		HoodModsMenu.SetActive(false);
+		HoodModsMenu.SetActive(true);
+	}
+
+	public void ShowHeadlight(int HeadlightToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Headlights); i++)
+		{
+			Headlights[i].SetActive(false);
+		}
+		Headlights[HeadlightToShow].SetActive(true);
+	}
+
+	public void HeadlightPurchase(int HeadlightToPurchase, int HeadlightPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= HeadlightPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), HeadlightToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), HeadlightToPurchase);
+			SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+			int num = ModPoints - HeadlightPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			HeadlightModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HeadlightModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			HeadlightModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = HeadlightModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyHeadlight(int HeadlightToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), HeadlightToApply);
+		SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+		HeadlightModsMenu.SetActive(false);
+		HeadlightModsMenu.SetActive(true);
+	}
+
+	public void ShowScoop(int ScoopToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Scoops); i++)
+		{
+			Scoops[i].SetActive(false);
+		}
+		Scoops[ScoopToShow].SetActive(true);
+	}
+
+	public void ScoopPurchase(int ScoopToPurchase, int ScoopPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= ScoopPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), ScoopToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), ScoopToPurchase);
+			SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+			int num = ModPoints - ScoopPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ScoopModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = ScoopModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			ScoopModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = ScoopModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyScoop(int ScoopToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), ScoopToApply);
+		SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+		ScoopModsMenu.SetActive(false);
+		ScoopModsMenu.SetActive(true);
+	}
+
+	public void ShowSpoiler(int SpoilerToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Spoilers); i++)
+		{
+			Spoilers[i].SetActive(false);
+		}
+		Spoilers[SpoilerToShow].SetActive(true);
+	}
+
+	public void SpoilerPurchase(int SpoilerToPurchase, int SpoilerPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= SpoilerPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), SpoilerToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), SpoilerToPurchase);
+			SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+			int num = ModPoints - SpoilerPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			SpoilerModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = SpoilerModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			SpoilerModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = SpoilerModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplySpoiler(int SpoilerToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), SpoilerToApply);
+		SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+		SpoilerModsMenu.SetActive(false);
+		SpoilerModsMenu.SetActive(true);
+	}
+
+	public void ShowRSpoiler(int RSpoilerToShow)
+	{
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RSpoilers); i++)
+		{
+			RSpoilers[i].SetActive(false);
+		}
+		RSpoilers[RSpoilerToShow].SetActive(true);
+	}
+
+	public void RSpoilerPurchase(int RSpoilerToPurchase, int RSpoilerPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= RSpoilerPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), RSpoilerToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), RSpoilerToPurchase);
+			SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+			int num = ModPoints - RSpoilerPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			RSpoilerModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RSpoilerModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			RSpoilerModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = RSpoilerModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyRSpoiler(int RSpoilerToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), RSpoilerToApply);
+		SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+		RSpoilerModsMenu.SetActive(false);
+		RSpoilerModsMenu.SetActive(true);
+	}
+
+	public void ShowBodyKit(int BodyKitToShow)
+	{
+		for (int i = default(int); i < ((Array)FrontBumpers).Length; i++)
+		{
+			FrontBumpers[i].SetActive(false);
+		}
+		for (int j = default(int); j < ((Array)RearBumpers).Length; j++)
+		{
+			RearBumpers[j].SetActive(false);
+		}
+		for (int k = default(int); k < ((Array)Exhausts).Length; k++)
+		{
+			Exhausts[k].SetActive(false);
+		}
+		for (int l = default(int); l < ((Array)WheelArchs).Length; l++)
+		{
+			WheelArchs[l].SetActive(false);
+		}
+		for (int m = default(int); m < ((Array)SideSkirts).Length; m++)
+		{
+			SideSkirts[m].SetActive(false);
+		}
+		for (int n = 0; n < ((Array)KitSetup[BodyKitToShow].Kits).Length; n++)
+		{
+			KitSetup[BodyKitToShow].Kits[n].SetActive(true);
+		}
+		Body.localPosition = KitSetup[BodyKitToShow].BodyPos;
+		WheelTransforms[0].localPosition = KitSetup[BodyKitToShow].RimPos[0];
+		WheelTransforms[1].localPosition = KitSetup[BodyKitToShow].RimPos[1];
+		WheelTransforms[2].localPosition = KitSetup[BodyKitToShow].RimPos[2];
+		WheelTransforms[3].localPosition = KitSetup[BodyKitToShow].RimPos[3];
+	}
+
+	public void BodyKitPurchase(int KitToPurchase, int KitPrice)
+	{
+		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		if (ModPoints >= KitPrice)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), KitToPurchase), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), KitToPurchase);
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "Yes");
+			int num = ModPoints - KitPrice;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			BodyKitModsMenu.SetActive(false);
+			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = BodyKitModsMenu;
+			PurchasePopUp.SetActive(true);
+			if (creditManager == null)
+			{
+				creditManager = UnityEngine.GameObject.Find("CreditManager");
+			}
+			creditManager.GetComponent<CreditManager>().UpdateCredits();
+		}
+		else
+		{
+			BodyKitModsMenu.SetActive(false);
+			ErrorContinue.GetComponent<PopupOkay>().BackMenu = BodyKitModsMenu;
+			ErrorPopUp.SetActive(true);
+		}
+	}
+
+	public void ApplyBodyKit(int KitToApply)
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), KitToApply);
+		SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+		BodyKitModsMenu.SetActive(false);
+		BodyKitModsMenu.SetActive(true);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "Yes");
+		if (KitToApply == 0)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "No");
+			ReadCustomizationData();
+		}
+	}
+
+	public void ReadCustomizationData()
+	{
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex")))
+		{
+			BodyColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"));
+			BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"), StockColorIndex);
+			BodyMaterial.SetColor("_Color", Colors[StockColorIndex]);
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte")))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte")) == 1)
+			{
+				isBodyMatte = true;
+				BodyMaterial.SetFloat("_Glossiness", 0.3f);
+			}
+			else
+			{
+				BodyMaterial.SetFloat("_Glossiness", 0.729f);
+				isBodyMatte = false;
+			}
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 0);
+			BodyMaterial.SetFloat("_Glossiness", 0.729f);
+			isBodyMatte = false;
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex")))
+		{
+			RimColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"));
+			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"), RimColorIndex);
+			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte")))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte")) == 1)
+			{
+				isRimMatte = true;
+				RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
+				RimMaterials[SelectedRim].SetFloat("_FrezPow", 0);
+			}
+			else
+			{
+				isRimMatte = false;
+				RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
+				RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
+			}
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 0);
+			isRimMatte = false;
+			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
+			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex")))
+		{
+			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
+		}
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		{
+			FL_Rims[i].SetActive(false);
+			FR_Rims[i].SetActive(false);
+			BL_Rims[i].SetActive(false);
+			BR_Rims[i].SetActive(false);
+		}
+		FL_Rims[SelectedRim].SetActive(true);
+		FR_Rims[SelectedRim].SetActive(true);
+		BL_Rims[SelectedRim].SetActive(true);
+		BR_Rims[SelectedRim].SetActive(true);
+		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
+		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit")))
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit")) == "Yes")
+			{
+				isKitSelected = true;
+			}
+			else
+			{
+				isKitSelected = false;
+			}
+		}
+		else
+		{
+			isKitSelected = false;
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "No");
+		}
+		if (HaveHeadlight)
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex")))
+			{
+				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), 0), "Unlocked");
+			}
+			else
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), 0), "Unlocked");
+				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+			}
+			for (int j = 0; j < UnityScript.Lang.Extensions.get_length(Headlights); j++)
+			{
+				Headlights[j].SetActive(false);
+			}
+			Headlights[SelectedHeadlight].SetActive(true);
+		}
+		if (HaveRoofScoop)
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex")))
+			{
+				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), 0), "Unlocked");
+			}
+			else
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), 0), "Unlocked");
+				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+			}
+			for (int k = 0; k < UnityScript.Lang.Extensions.get_length(Scoops); k++)
+			{
+				Scoops[k].SetActive(false);
+			}
+			Scoops[SelectedScoop].SetActive(true);
+		}
+		if (HasRSpoiler)
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex")))
+			{
+				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), 0), "Unlocked");
+			}
+			else
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), 0), "Unlocked");
+				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+			}
+			for (int l = 0; l < UnityScript.Lang.Extensions.get_length(RSpoilers); l++)
+			{
+				RSpoilers[l].SetActive(false);
+			}
+			RSpoilers[SelectedRSpoiler].SetActive(true);
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex")))
+		{
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), 0), "Unlocked");
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), 0), "Unlocked");
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+		}
+		ApplyBodyKitData(SelectedBodyKit);
+		if (HaveSpoiler)
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex")))
+			{
+				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), 0), "Unlocked");
+			}
+			else
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), 0), "Unlocked");
+				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+			}
+			for (int m = 0; m < UnityScript.Lang.Extensions.get_length(Spoilers); m++)
+			{
+				Spoilers[m].SetActive(false);
+			}
+			Spoilers[SelectedSpoiler].SetActive(true);
+		}
+		if (HaveHood)
+		{
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex")))
+			{
+				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), 0), "Unlocked");
+			}
+			else
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), 0), "Unlocked");
+				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+			}
+			for (int n = 0; n < UnityScript.Lang.Extensions.get_length(Hoods); n++)
+			{
+				Hoods[n].SetActive(false);
+			}
+			Hoods[SelectedHood].SetActive(true);
+		}
+	}
+
+	public void ApplyBodyKitData(int BodyKitToShow)
+	{
+		for (int i = default(int); i < ((Array)FrontBumpers).Length; i++)
+		{
+			FrontBumpers[i].SetActive(false);
+		}
+		for (int j = default(int); j < ((Array)RearBumpers).Length; j++)
+		{
+			RearBumpers[j].SetActive(false);
+		}
+		for (int k = default(int); k < ((Array)Exhausts).Length; k++)
+		{
+			Exhausts[k].SetActive(false);
+		}
+		for (int l = default(int); l < ((Array)Spoilers).Length; l++)
+		{
+			Spoilers[l].SetActive(false);
+		}
+		for (int m = default(int); m < ((Array)WheelArchs).Length; m++)
+		{
+			WheelArchs[m].SetActive(false);
+		}
+		for (int n = default(int); n < ((Array)SideSkirts).Length; n++)
+		{
+			SideSkirts[n].SetActive(false);
+		}
+		for (int num = default(int); num < ((Array)Hoods).Length; num++)
+		{
+			Hoods[num].SetActive(false);
+		}
+		for (int num2 = 0; num2 < ((Array)KitSetup[BodyKitToShow].Kits).Length; num2++)
+		{
+			KitSetup[BodyKitToShow].Kits[num2].SetActive(true);
+		}
+		Body.localPosition = KitSetup[BodyKitToShow].BodyPos;
+		WheelTransforms[0].localPosition = KitSetup[BodyKitToShow].RimPos[0];
+		WheelTransforms[1].localPosition = KitSetup[BodyKitToShow].RimPos[1];
+		WheelTransforms[2].localPosition = KitSetup[BodyKitToShow].RimPos[2];
+		WheelTransforms[3].localPosition = KitSetup[BodyKitToShow].RimPos[3];
+	}
+
+	public void ReadEnemyData()
+	{
+		int num = UnityEngine.Random.Range(0, ((Array)Colors).Length);
+		BodyMaterial.SetColor("_Color", Colors[num]);
+		int num2 = UnityEngine.Random.Range(0, ((Array)FL_Rims).Length);
+		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		{
+			FL_Rims[i].SetActive(false);
+			FR_Rims[i].SetActive(false);
+			BL_Rims[i].SetActive(false);
+			BR_Rims[i].SetActive(false);
+		}
+		FL_Rims[num2].SetActive(true);
+		FR_Rims[num2].SetActive(true);
+		BL_Rims[num2].SetActive(true);
+		BR_Rims[num2].SetActive(true);
+		RimMaterials[num2].SetColor("_Color", Colors[1]);
+		int num3 = UnityEngine.Random.Range(0, ((Array)KitSetup).Length);
+		ApplyBodyKitData(num3);
+		if (HaveHeadlight)
+		{
+			for (int j = 0; j < UnityScript.Lang.Extensions.get_length(Headlights); j++)
+			{
+				Headlights[j].SetActive(false);
+			}
+			int num4 = UnityEngine.Random.Range(0, ((Array)Headlights).Length);
+			Headlights[num4].SetActive(true);
+		}
+		if (HaveRoofScoop)
+		{
+			for (int k = 0; k < UnityScript.Lang.Extensions.get_length(Scoops); k++)
+			{
+				Scoops[k].SetActive(false);
+			}
+			int num5 = UnityEngine.Random.Range(0, ((Array)Scoops).Length);
+			Scoops[num5].SetActive(true);
+		}
+		if (HasRSpoiler)
+		{
+			for (int l = 0; l < UnityScript.Lang.Extensions.get_length(RSpoilers); l++)
+			{
+				RSpoilers[l].SetActive(false);
+			}
+			int num6 = UnityEngine.Random.Range(0, ((Array)RSpoilers).Length);
+			RSpoilers[num6].SetActive(true);
+		}
+		if (HaveSpoiler)
+		{
+			for (int m = 0; m < UnityScript.Lang.Extensions.get_length(Spoilers); m++)
+			{
+				Spoilers[m].SetActive(false);
+			}
+			int num7 = UnityEngine.Random.Range(0, ((Array)Spoilers).Length);
+			Spoilers[num7].SetActive(true);
+		}
+		if (HaveHood)
+		{
+			for (int n = 0; n < UnityScript.Lang.Extensions.get_length(Hoods); n++)
+			{
+				Hoods[n].SetActive(false);
+			}
+			int num8 = UnityEngine.Random.Range(0, ((Array)Hoods).Length);
+			Hoods[num8].SetActive(true);
+		}
+	}
+
+	public bool randomBoolean()
+	{
+		return UnityEngine.Random.value < 0.5f;
+	}
+
+	public void Main()
+	{
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+
+public class ShowStoryMenu : MonoBehaviour {
+
+	public GameObject MyMenu;
+	
+	public GameObject NextMenu;
+	
+	public bool isCamFov;
+	
+	public BackButton backButton;
+	
+	public GameObject ButtonEffect;
+	
+	public SelectCar CarSelection;
+
+	public virtual IEnumerator OnClick () {
+		
+		ButtonEffect.SetActive(true);
+	
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		
+		backButton.state = myState.atStory;
+		
+		MyMenu.GetComponent<AnimSpeed>().ReverseAnim();
+		
+		if(isCamFov)
+		{
+			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
+		}
+		
+		CarSelection.isClickable = true;
+		
+		NextMenu.SetActive(true);
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+
+[Serializable]
+public enum myState
+{
+    atMain,
+    atStory,
+    atGarage,
+    atGarageFromStory,
+    atCustomizationMain,
+    atColorType,
+    atRimPaint,
+    atBodyPaint,
+    atSettings,
+    atCustomizationSub,
+    atRimMods,
+    atHoodMods,
+    atHeadlightMods,
+    atScoopMods,
+    atSpoilerMods,
+    atRSpoilerMods,
+    atBodyKitMods,
+    atUpgrades,
+    atUpgradesSub,
+    atBlackMarketMain,
+    atBlackMarketSub,
+    atFlip,
+    atCarSelection,
+    atBluePrints,
+    atCarSeries,
+    atCarSeriesSub,
+    atMultiplayerMain,
+    atCreateCustom,
+    atServerCreated,
+    atPlayerJoined,
+    atFindLobbies,
+    atLobbyJoined,
+}
