@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PercentageCalculate : MonoBehaviour {
+	public int myWayPoint;
+}
