@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,13 @@ using Xunit;
 public abstract class Scene : IDisposable
 {
 	protected Scene() { Host.Reset(); }
-	public void Dispose() { Host.Reset(); }
+	// A script that threw during a frame fails the test, after the world is cleared.
+	public void Dispose()
+	{
+		var thrown = Debug.logged.Where(l => l.StartsWith("Exception")).ToList();
+		Host.Reset();
+		Assert.Empty(thrown);
+	}
 
 	protected static GameObject Obj(string name = "obj", string tag = null, bool active = true)
 	{

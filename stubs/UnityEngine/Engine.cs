@@ -19,11 +19,13 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		// What was logged, as "Log: …", "Warning: …" or "Error: …".
+		// What was logged, as "Log: …", "Warning: …", "Error: …" or "Exception: …"; as in Unity, an
+	// exception in a script's message or coroutine is logged and the frame goes on.
 		public static readonly List<string> logged = new List<string>();
 		public static void Log(object message) => logged.Add("Log: " + message);
 		public static void LogWarning(object message) => logged.Add("Warning: " + message);
 		public static void LogError(object message) => logged.Add("Error: " + message);
+		public static void LogException(Exception exception) => logged.Add("Exception: " + exception);
 	}
 
 	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer }

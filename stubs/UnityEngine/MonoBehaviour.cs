@@ -32,7 +32,10 @@ namespace UnityEngine
 			{
 				if (owner.destroyed || !owner.gameObject.activeInHierarchy) { done = true; return; }
 				var top = stack.Peek();
-				if (!top.MoveNext())
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Debug.LogException(e); done = true; return; }
+				if (!more)
 				{
 					stack.Pop();
 					if (stack.Count == 0) done = true;
@@ -81,7 +84,7 @@ namespace UnityEngine
 			object[] args = ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) };
 			object result;
 			try { result = m.Invoke(this, args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
 			if (result is IEnumerator routine) StartCoroutine(routine);
 			return true;
 		}
