@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using Object = UnityEngine.Object;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -37,6 +39,55 @@ public abstract class Scene : IDisposable
 	}
 
 	protected static T On<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
+
+	// Fills a component's empty inspector fields as a scene would: the named values first, then a
+	// new object for each other reference (widgets active, menus and scripts inactive).
+	protected static T Wire<T>(T c, params object[] named) where T : Component
+	{
+		for (int i = 0; i < named.Length; i += 2) c.GetType().GetField((string)named[i])?.SetValue(c, named[i + 1]);
+		foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			if (f.GetValue(c) == null && Make(f.FieldType, f.Name) is object v) f.SetValue(c, v);
+		return c;
+	}
+
+	static object Make(Type t, string name)
+	{
+		if (t == typeof(GameObject)) return Menu(name, false);
+		if (t == typeof(Material)) return new Material();
+		if (t == typeof(AudioClip)) return new AudioClip(name);
+		if (t == typeof(Transform)) return Obj(name).transform;
+		if (t == typeof(Color[])) return Enumerable.Range(0, 21).Select(i => new Color(i / 20f, 1 - i / 20f, 0.5f)).ToArray();
+		if (t == typeof(BodyKits)) return new BodyKits { Kits = new[] { Obj(name + "Part") }, RimPos = new Vector3[4], BodyPos = new Vector3(0, 0.1f, 0) };
+		if (t.IsArray && (typeof(Object).IsAssignableFrom(t.GetElementType()) || t.GetElementType() == typeof(BodyKits)))
+		{
+			var a = Array.CreateInstance(t.GetElementType(), 4);
+			for (int i = 0; i < 4; i++) a.SetValue(Make(t.GetElementType(), name + i), i);
+			return a;
+		}
+		if (typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIButton)) return Obj(name).AddComponent(t);
+		if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return Obj(name, active: false).AddComponent(t);
+		return null;
+	}
+
+	// A menu screen: its AnimSpeed slides it in on enable and, reversed, switches it off.
+	protected static GameObject Menu(string name, bool active = true)
+	{
+		var go = Obj(name, active: false);
+		go.AddComponent<Animation>();
+		var a = go.AddComponent<AnimSpeed>();
+		a.Anim = "Slide";
+		a.Speed = 1;
+		a.RevSpeed = 1;
+		go.SetActive(active);
+		return go;
+	}
+
+	protected static Camera MainCamera()
+	{
+		var cam = Obj("Main Camera", "MainCamera");
+		cam.AddComponent<Animation>();
+		return cam.AddComponent<Camera>();
+	}
 
 	protected static UILabel Label() => Add<UILabel>();
 	protected static UISprite Sprite() => Add<UISprite>();
