@@ -5,17 +5,6 @@ using Xunit;
 
 public class GarageMenuTests : Scene
 {
-	// The garage's BRZ as the customization scripts see it, behind a CarManager.
-	protected static CarManager Garage()
-	{
-		Obj("CreditManager").AddComponent<CreditManager>().enabled = false;
-		var car = Wire(Off<CarCustomizationData>(), "CarName", "BRZ", "HaveRoofScoop", true, "HasRSpoiler", true);
-		var manager = Add<CarManager>(Obj("CarManager"));
-		manager.Cars = new[] { car.gameObject, Obj("Mustang", active: false) };
-		manager.CarNames = new[] { "BRZ", "Mustang" };
-		return manager;
-	}
-
 	[Theory]
 	[InlineData(typeof(ShowStoryMenu), "NextMenu", myState.atStory)]
 	[InlineData(typeof(ShowGarage), "NextMenu", myState.atGarage)]

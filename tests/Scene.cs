@@ -82,6 +82,17 @@ public abstract class Scene : IDisposable
 		return go;
 	}
 
+	// The garage's BRZ as the customization scripts see it, behind a CarManager.
+	protected static CarManager Garage()
+	{
+		Obj("CreditManager").AddComponent<CreditManager>().enabled = false;
+		var car = Wire(Off<CarCustomizationData>(), "CarName", "BRZ", "HaveRoofScoop", true, "HasRSpoiler", true);
+		var manager = Add<CarManager>(Obj("CarManager"));
+		manager.Cars = new[] { car.gameObject, Obj("Mustang", active: false) };
+		manager.CarNames = new[] { "BRZ", "Mustang" };
+		return manager;
+	}
+
 	protected static Camera MainCamera()
 	{
 		var cam = Obj("Main Camera", "MainCamera");
