@@ -57,7 +57,7 @@ public abstract class Scene : IDisposable
 		if (t == typeof(AudioClip)) return new AudioClip(name);
 		if (t == typeof(Transform)) return Obj(name).transform;
 		if (t == typeof(Color[])) return Enumerable.Range(0, 21).Select(i => new Color(i / 20f, 1 - i / 20f, 0.5f)).ToArray();
-		if (t == typeof(BodyKits)) return new BodyKits { Kits = new[] { Obj(name + "Part") }, RimPos = new Vector3[4], BodyPos = new Vector3(0, 0.1f, 0) };
+		if (t == typeof(BodyKits)) return new BodyKits { RimPos = new Vector3[4], BodyPos = new Vector3(0, 0.1f, 0) };
 		if (t.IsArray && (typeof(Object).IsAssignableFrom(t.GetElementType()) || t.GetElementType() == typeof(BodyKits)))
 		{
 			var a = Array.CreateInstance(t.GetElementType(), 4);
@@ -85,8 +85,13 @@ public abstract class Scene : IDisposable
 	// The garage's BRZ as the customization scripts see it, behind a CarManager.
 	protected static CarManager Garage()
 	{
-		Obj("CreditManager").AddComponent<CreditManager>().enabled = false;
+		Wire(Obj("CreditManager").AddComponent<CreditManager>());
 		var car = Wire(Off<CarCustomizationData>(), "CarName", "BRZ", "HaveRoofScoop", true, "HasRSpoiler", true);
+		Wire(car.PurchaseContinue.AddComponent<PopupOkay>(), "MainPopUp", car.PurchasePopUp);
+		Wire(car.ErrorContinue.AddComponent<PopupOkay>(), "MainPopUp", car.ErrorPopUp);
+		car.PurchaseContinue.SetActive(true);
+		car.ErrorContinue.SetActive(true);
+		for (int i = 0; i < 4; i++) car.KitSetup[i].Kits = new[] { car.FrontBumpers[i], car.SideSkirts[i] };
 		var manager = Add<CarManager>(Obj("CarManager"));
 		manager.Cars = new[] { car.gameObject, Obj("Mustang", active: false) };
 		manager.CarNames = new[] { "BRZ", "Mustang" };
