@@ -114,6 +114,7 @@ public class GetCarSeries : MonoBehaviour {
 			GameManager.RaceDetail = RaceDetail;
 			GameManager.myBonus = MissionReward;
 			GameManager.MissionIndex = myMissionIndex;
+			GameManager.MissionName = MissionName + Prestige;
 			GameManager.RewardBluePrint = RewardBluePrint;
 			GameManager.BPCarName = BPCarName;
 			GameManager.BPDisplayName = BPDisplayName;

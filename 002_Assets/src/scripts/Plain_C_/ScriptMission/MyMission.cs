@@ -144,6 +144,7 @@ public class MyMission : MonoBehaviour
 			GameManager.RaceDetail = RaceDetail;
 			GameManager.myBonus = MissionReward;
 			GameManager.MissionIndex = myMissionIndex;
+			GameManager.MissionName = MissionName;
 			//Get Reward
             GameManager.RewardBluePrint = RewardBluePrint;
             GameManager.BPCarName = BPCarName;
