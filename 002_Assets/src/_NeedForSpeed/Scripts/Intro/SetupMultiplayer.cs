@@ -65,7 +65,7 @@ public class SetupMultiplayer : MonoBehaviour
 	public GameObject EnemyDeatilsFailed;
 	public GameObject SearchFailed;
 	
-	public string GameType = "MultiPlayer";
+	public string GameType = "Multiplayer";
 	public int myBonus;
 	public string RaceTitle;
 	public string RaceDetail;
