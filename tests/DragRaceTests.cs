@@ -45,9 +45,7 @@ public class DragRaceTests : Scene
 	// Waits until the needle is in the zone and the shift button can be tapped, then taps it.
 	void ShiftIn(int zone)
 	{
-		var m = strip.Meter;
-		FramesUntil(() => strip.Shift.GetComponent<BoxCollider>().enabled && !m.changingGear && m.GasFill.color == strip.Zones[zone]
-			&& new[] { m.GasFill.fillAmount < 0.731f, m.GasFill.fillAmount > 0.7314f && m.GasFill.fillAmount < 0.76f, m.GasFill.fillAmount > 0.76f }[zone]);
+		FramesUntil(() => strip.ShiftReady(zone));
 		Tap(strip.Shift);
 	}
 

@@ -238,6 +238,15 @@ public class DragStrip
 		return s;
 	}
 
+	// The shift button can be tapped and the needle shows the zone (0 early, 1 perfect, 2 late).
+	public bool ShiftReady(int zone)
+	{
+		float fill = Meter.GasFill.fillAmount;
+		bool inZone = new[] { fill > 0.662f && fill < 0.731f, fill > 0.7314f && fill < 0.76f, fill > 0.76f }[zone];
+		return Shift.gameObject.activeInHierarchy && Shift.GetComponent<BoxCollider>().enabled && !Meter.changingGear
+			&& inZone && Meter.GasFill.color == Zones[zone];
+	}
+
 	// A car past the line touches its trigger, as physics would tell it.
 	public void Trigger(Collider body) => Finish.SendMessage("OnTriggerEnter", body);
 }

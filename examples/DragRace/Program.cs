@@ -92,10 +92,7 @@ public class Race
 
 	void Drive()
 	{
-		var m = s.Meter;
-		var fill = m.GasFill.fillAmount;
-		bool inZone = new[] { fill > 0.662f && fill < 0.731f, fill > 0.7314f && fill < 0.76f, fill > 0.76f }[zone];
-		if (s.Shift.gameObject.activeInHierarchy && s.Shift.GetComponent<BoxCollider>().enabled && !m.changingGear && inZone && m.GasFill.color == s.Zones[zone])
+		if (s.ShiftReady(zone))
 		{
 			s.Shift.SendMessage("OnClick");
 			if (++shifts == 2 && s.Nos.gameObject.activeInHierarchy && !nosUsed)

@@ -101,7 +101,6 @@ namespace UnityEngine
 		public void CrossFade(string name) => Play(name);
 		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0; } }
 		public bool IsPlaying(string name) => states.TryGetValue(name, out var s) && s.enabled;
-		public bool isPlaying => states.Values.Any(s => s.enabled);
 
 		internal void Tick(float dt)
 		{
@@ -124,9 +123,8 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool mute;
 		public bool isPlaying;
-		public int playCount;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
-		public void Play() { isPlaying = true; playCount++; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 	}
@@ -178,13 +176,10 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		readonly Task<byte[]> request;
-		public string url;
 		public byte[] bytes = new byte[0];
-		public string error;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = client.GetByteArrayAsync(url);
 		}
 
@@ -194,7 +189,7 @@ namespace UnityEngine
 		internal void Wait()
 		{
 			try { ((IAsyncResult)request).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(6)); bytes = request.Result; }
-			catch (Exception e) { error = e.GetBaseException().Message; }
+			catch (Exception) { } // a failed request has downloaded nothing
 		}
 	}
 

@@ -23,9 +23,7 @@ namespace UnityEngine
 			stack.Push(routine);
 		}
 
-		internal IEnumerator Routine => stack.Count > 0 ? stack.Peek() : null;
-
-		// Runs until the next yield that has to wait; false once the routine has ended.
+		// Runs until the next yield that has to wait, or until the routine has ended.
 		internal void Advance()
 		{
 			while (!done)
@@ -76,7 +74,7 @@ namespace UnityEngine
 			return methods[(type, name)] = m;
 		}
 
-		internal bool Invoke(string name, object value = null, bool message = false)
+		internal bool Invoke(string name, object value = null)
 		{
 			var m = Find(GetType(), name);
 			if (m == null) return false;

@@ -135,7 +135,7 @@ namespace UnityEngine
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (var c in components.ToList())
-					if (c is MonoBehaviour b && b.Invoke(methodName, value, true)) received = true;
+					if (c is MonoBehaviour b && b.Invoke(methodName, value)) received = true;
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
@@ -194,8 +194,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentTransform == null ? this : parentTransform.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Quaternion rotation
