@@ -162,9 +162,8 @@ public class Track
 public class StreetRaceTests : Scene
 {
 	[Fact]
-	public void First_race_shows_the_controls_then_the_instructions_once_and_starts_after_the_countdown()
+	public void First_race_shows_the_controls_then_the_instructions_once_and_the_next_race_starts_straight_after_the_countdown()
 	{
-		ObscuredPrefs.SetString("Controls", "Button");
 		var t = Track.Build("Mission");
 		var s = t.Starter;
 		s.StartAnim();
@@ -197,17 +196,14 @@ public class StreetRaceTests : Scene
 		Assert.True(t.Nos.ReGenerateNOS);
 		Assert.Single(t.Cops.GetComponent<AudioSource>().oneShots);
 
-		Host.Reset();
-		ObscuredPrefs.SetString("ControlsShown", "Yes");
-		ObscuredPrefs.SetString("Controls", "Tilt");
 		t = Track.Build("TimeTrial");
 		t.Starter.StartAnim();
 		Step(0.3f);
 		Assert.False(t.Starter.ControlsMenu.activeSelf);
-		Assert.True(t.Starter.InstructionMenu[1].activeSelf);
-		Assert.Equal("Shown", ObscuredPrefs.GetString("TiltIntstruction"));
-		t.Starter.HideInstructions();
-		Step(5.4f);
+		Assert.DoesNotContain(t.Starter.InstructionMenu, m => m.activeSelf);
+		Step(2.1f);
+		Assert.True(t.Starter.LabelsObjs[2].activeSelf);
+		Step(3);
 		Assert.True(t.Player.canControl);
 		Assert.Null(t.Starter.Enemy);
 	}

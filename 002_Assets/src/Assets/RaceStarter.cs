@@ -107,10 +107,12 @@ public class RaceStarter : MonoBehaviour
         if (controltype == 0)
         {
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("ButtonIntstruction", "Shown");
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Controls", "Button");
         }
         else
         {
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("TiltIntstruction", "Shown");
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Controls", "Tilt");
         }
         StartCoroutine(copManager.Chatter());
     }
