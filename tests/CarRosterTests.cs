@@ -137,13 +137,13 @@ public class CarRosterTests : Scene
 		Assert.True(ride.SelectionSprite.activeSelf);
 		Assert.Equal("Ford Mustang", select.NameLabel.text);
 		Assert.Equal("420", select.PRLabel.text);
+		ObscuredPrefs.SetInt("MustangCarPR", 436);
+		select.UpgradePR();
+		Assert.Equal("436", select.PRLabel.text);
 
 		select.gameObject.SetActive(false);
 		select.NameLabel.text = "";
 		select.gameObject.SetActive(true);
 		Assert.Equal("Ford Mustang", select.NameLabel.text);
-		ObscuredPrefs.SetInt("MustangCarPR", 436);
-		select.UpgradePR();
-		Assert.Equal("436", select.PRLabel.text);
 	}
 }

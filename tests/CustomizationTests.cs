@@ -140,13 +140,17 @@ public class CustomizationTests : Scene
 	[Fact]
 	public void A_car_shows_its_saved_look_a_new_car_its_first_parts_and_an_enemy_a_random_look()
 	{
-		foreach (var (part, index) in new[] { ("BodyPaintIndex", 3), ("BodyMatte", 1), ("RimPaintIndex", 2), ("RimIndex", 1), ("HeadlightIndex", 2),
+		foreach (var (part, index) in new[] { ("BodyPaintIndex", 3), ("BodyMatte", 1), ("RimPaintIndex", 2), ("RimIndex", 1), ("RimMatte", 1), ("HeadlightIndex", 2),
 			("ScoopIndex", 1), ("RSpoilerIndex", 3), ("BodyKitIndex", 1), ("SpoilerIndex", 3), ("HoodIndex", 2) })
 			ObscuredPrefs.SetInt("BRZ" + part, index);
-		var car = OpenGarage();
+		cars = Garage();
+		Car.RimMaterials[1].SetFloat("_Reflection", 0.3f);
+		cars.Cars[0].SetActive(true);
+		var car = Car;
 		Assert.Equal(car.Colors[3], car.BodyMaterial.GetColor("_Color"));
 		Assert.True(car.isBodyMatte);
 		Assert.Equal(car.Colors[2], car.RimMaterials[1].GetColor("_Color"));
+		Assert.Equal(0, car.RimMaterials[1].GetFloat("_Reflection"));
 		Assert.Equal(new[] { false, true, false, false }, car.BR_Rims.Select(r => r.activeSelf));
 		Assert.True(car.Headlights[2].activeSelf && car.Scoops[1].activeSelf && car.RSpoilers[3].activeSelf);
 		Assert.True(car.Spoilers[3].activeSelf && car.Hoods[2].activeSelf && !car.Hoods[0].activeSelf);
@@ -155,6 +159,7 @@ public class CustomizationTests : Scene
 
 		car = OpenGarage();
 		Assert.Equal(20, ObscuredPrefs.GetInt("BRZBodyPaintIndex"));
+		Assert.Equal(car.Colors[20], car.BodyMaterial.GetColor("_Color"));
 		foreach (var part in new[] { "Rim", "Hood", "Headlight", "Scoop", "Spoiler", "RSpoiler", "BodyKit" })
 		{
 			Assert.Equal("Unlocked", ObscuredPrefs.GetString("BRZ" + part + "0"));

@@ -213,7 +213,13 @@ public class MissionTests : Scene
 		Assert.Equal("Prestige3", ObscuredPrefs.GetString("Prestige"));
 		Assert.Equal(3, ObscuredPrefs.GetInt("PrestigeCount"));
 		Assert.True(prestige.PrestigePopup.activeSelf && !prestige.gameObject.activeSelf);
-		Assert.False(Race(0).CompletedSprite.activeSelf);
+		won.gameObject.SetActive(false);
+		won.gameObject.SetActive(true);
+		Assert.True(won.GetComponent<UIButton>().isEnabled && !won.CompletedSprite.activeSelf);
 		Assert.Equal(0, ObscuredPrefs.GetInt("CurrentSeriesMissionPrestige3"));
+		Tap(On(prestige));
+		card.gameObject.SetActive(false);
+		card.gameObject.SetActive(true);
+		Assert.True(card.GetComponent<UIButton>().isEnabled && !card.CompletedSprite.activeSelf);
 	}
 }

@@ -47,6 +47,7 @@ public class SelectCar : MonoBehaviour
     public virtual void GetData(int NameIndex, object carPR)
     {
         NameLabel.text = DisplayName[NameIndex];
+        SelectedIndex = NameIndex;
         CarPR = RuntimeServices.UnboxInt32(carPR);
         PRLabel.text = CarPR.ToString();
     }

@@ -81,6 +81,7 @@ public class GetCarSeries : MonoBehaviour {
 			CurrentMission = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
 		} else {
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, 0);
+			CurrentMission = 0;
 		}
 		if(CurrentMission > myMissionIndex){
 			isWon = true;

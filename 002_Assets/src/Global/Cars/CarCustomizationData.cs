@@ -588,6 +588,7 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		{
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"), StockColorIndex);
 			BodyMaterial.SetColor("_Color", Colors[StockColorIndex]);
+			BodyColorIndex = StockColorIndex;
 		}
 		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte")))
 		{
@@ -607,6 +608,16 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 0);
 			BodyMaterial.SetFloat("_Glossiness", 0.729f);
 			isBodyMatte = false;
+		}
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex")))
+		{
+			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
+		}
+		else
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
 		}
 		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex")))
 		{
@@ -639,16 +650,6 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 			isRimMatte = false;
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
-		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex")))
-		{
-			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
-		}
-		else
-		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), 0);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
 		}
 		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
 		{

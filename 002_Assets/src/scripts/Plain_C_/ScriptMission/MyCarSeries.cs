@@ -42,7 +42,7 @@ public class MyCarSeries : MonoBehaviour
         }
 
         if (ObscuredPrefs.HasKey("CurrentSeriesMission" + Prestige)) CurrentMission = ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
-        else ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, 0);
+        else { ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, 0); CurrentMission = 0; }
 
         if (CurrentMission > MyIndex)
         {
