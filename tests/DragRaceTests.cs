@@ -102,7 +102,7 @@ public class DragRaceTests : Scene
 	}
 
 	[Fact]
-	public void Starter_swings_the_camera_to_the_enemy_while_it_leads()
+	public void Starter_swings_the_camera_to_the_enemy_while_it_leads_and_back_in_reverse()
 	{
 		Strip();
 		var cam = strip.MainCamera.GetComponent<Animation>();
@@ -111,10 +111,13 @@ public class DragRaceTests : Scene
 		Host.Frame();
 		Assert.True(strip.Starter.leadcheck);
 		Assert.True(cam.IsPlaying("CamOnEnemy"));
+		Assert.Equal(0.8f, cam["CamOnEnemy"].speed);
 		strip.Player.PosFill.fillAmount = 0.5f;
 		Host.Frame();
 		Assert.False(strip.Starter.leadcheck);
 		Assert.False(strip.Starter.fillCheck);
+		Assert.True(cam.IsPlaying("CamOnEnemy"));
+		Assert.Equal(-0.8f, cam["CamOnEnemy"].speed);
 	}
 
 	[Fact]

@@ -174,9 +174,7 @@ public class DragStrip
 			s.Countdown[i].AddComponent<UILabel>().text = i == 0 ? "GO!" : i.ToString();
 		}
 
-		var starterObj = s.Make("Starter");
-		starterObj.AddComponent<Animation>();
-		s.Starter = starterObj.AddComponent<Starter>();
+		s.Starter = cam.AddComponent<Starter>();
 		var st = s.Starter;
 		st.countMax = 3;
 		st.LabelsObjs = s.Countdown;

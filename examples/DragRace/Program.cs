@@ -9,10 +9,10 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		int playerPR = args.Length > 0 ? int.Parse(args[0]) : 320;
-		int enemyPR = args.Length > 1 ? int.Parse(args[1]) : 300;
+		int playerPR = 320, enemyPR = 300;
 		int zone = Array.IndexOf(new[] { "early", "perfect", "late" }, args.Length > 2 ? args[2] : "perfect");
-		if (zone < 0) { Console.Error.WriteLine("usage: <player PR> <enemy PR> <early|perfect|late>"); return 2; }
+		if (zone < 0 || args.Length > 0 && !int.TryParse(args[0], out playerPR) || args.Length > 1 && !int.TryParse(args[1], out enemyPR))
+		{ Console.Error.WriteLine("usage: <player PR> <enemy PR> <early|perfect|late>"); return 2; }
 
 		Host.Reset();
 		ObscuredPrefs.SetString("ShowTut", "Done");
