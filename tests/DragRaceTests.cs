@@ -222,7 +222,7 @@ public class DragRaceTests : Scene
 		Strip(299, 300);
 		Assert.False(strip.Player.isWin);
 		Assert.False(strip.Enemy.isWin);
-		Assert.True(strip.Player.GearSpeed[0] > 10);
+		Assert.Equal(12, strip.Player.GearSpeed[0]);
 		Assert.Equal(strip.Player.GearSpeed[0] + 1, strip.Enemy.GearSpeed[0]);
 		Assert.Equal(strip.Player.Perfect_multiplier + 0.5f, strip.Enemy.Perfect_multiplier, 3);
 		Assert.Equal(1, strip.Player.NosLevel);

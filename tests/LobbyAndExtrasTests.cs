@@ -226,6 +226,11 @@ public class ExtrasTests : Scene
 		Step(0.72f);
 		Assert.Equal((0.25f, 0.5f), (uv.mat.GetTextureOffset("_MainTex").x, uv.mat.GetTextureOffset("_MainTex").y));
 		Assert.Equal(0.25f, uv.mat.GetTextureScale("_MainTex").x);
+		uv.uvTileX = 8;
+		uv.uvTileY = 2;
+		Host.Frame();
+		Assert.Equal((0.75f, 0.5f), (uv.mat.GetTextureOffset("_MainTex").x, uv.mat.GetTextureOffset("_MainTex").y));
+		Assert.Equal((0.125f, 0.5f), (uv.mat.GetTextureScale("_MainTex").x, uv.mat.GetTextureScale("_MainTex").y));
 
 		var parent = Obj("Props", active: false);
 		var child = Obj("Cone", "Obstacle");

@@ -217,6 +217,9 @@ public class MissionTests : Scene
 		won.gameObject.SetActive(true);
 		Assert.True(won.GetComponent<UIButton>().isEnabled && !won.CompletedSprite.activeSelf);
 		Assert.Equal(0, ObscuredPrefs.GetInt("CurrentSeriesMissionPrestige3"));
+		open.gameObject.SetActive(false);
+		open.gameObject.SetActive(true);
+		Assert.Equal((403, 86), (open.EnemyPR, open.DeliveryHealth));
 		Tap(On(prestige));
 		card.gameObject.SetActive(false);
 		card.gameObject.SetActive(true);

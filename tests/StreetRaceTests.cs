@@ -259,7 +259,7 @@ public class StreetRaceTests : Scene
 	}
 
 	[Fact]
-	public void The_timer_reads_minutes_seconds_tenths_and_keeps_the_best_mission_time()
+	public void The_timer_reads_minutes_seconds_tenths_and_keeps_the_best_mission_and_trial_times()
 	{
 		var t = Track.Build("Mission");
 		ObscuredPrefs.SetInt("MissionTime", 50000);
@@ -274,9 +274,11 @@ public class StreetRaceTests : Scene
 		Assert.False(t.Timer.start);
 
 		GameManager.GameType = "TimeTrial";
-		ObscuredPrefs.SetInt("TrialTime", 1000);
 		t.Timer.StopTimer();
 		Assert.Equal(t.Timer.TimeMiliSec, ObscuredPrefs.GetInt("TrialTime"));
+		ObscuredPrefs.SetInt("TrialTime", 1000);
+		t.Timer.StopTimer();
+		Assert.Equal(1000, ObscuredPrefs.GetInt("TrialTime"));
 	}
 
 	[Theory]
@@ -390,6 +392,9 @@ public class StreetRaceTests : Scene
 		Step(2.1f);
 		Assert.Equal(0, t.EnemyCar.transform.position.z);
 		Assert.Equal(0, t.EnemyCar.transform.eulerAngles.y, 3);
+		t.Place(t.EnemyCar, 40);
+		Step(0.5f);
+		Assert.Equal(40, t.EnemyCar.transform.position.z);
 	}
 
 	[Fact]

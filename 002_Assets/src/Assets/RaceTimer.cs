@@ -68,7 +68,7 @@ public class RaceTimer : MonoBehaviour
             {
                 CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
             }
-            else
+            else if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("TrialTime"))
             {
                 CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
             }

@@ -12,6 +12,8 @@ public class GetCarSeries : MonoBehaviour {
 	public bool AlreadyPlayed;
 
 	private int CurrentMission;
+	private int BaseEnemyPR;
+	private int BaseDeliveryHealth;
 
 	public int PlayerIndex;
 	public int EnemyCarIndex;
@@ -49,6 +51,11 @@ public class GetCarSeries : MonoBehaviour {
 	public GameObject CarsMain;
 	public GameObject myMain;
 
+	void Awake (){
+		BaseEnemyPR = EnemyPR;
+		BaseDeliveryHealth = DeliveryHealth;
+	}
+
 	public void OnEnable (){
 		DetailsBase.SetActive(false);
 		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(CarName + "Build") != "Built"){
@@ -60,10 +67,10 @@ public class GetCarSeries : MonoBehaviour {
 		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Prestige")){
 			Prestige = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Prestige");
 			PrestigeCount = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("PrestigeCount");
-			EnemyPR += PrestigeCount;
+			EnemyPR = BaseEnemyPR + PrestigeCount;
 			if(CarDelivery){
 				int DeliveryPoints = 0;
-				DeliveryPoints = DeliveryHealth + (2 * PrestigeCount);
+				DeliveryPoints = BaseDeliveryHealth + (2 * PrestigeCount);
 				if(DeliveryPoints < 99)
 					DeliveryHealth = DeliveryPoints;
 			}

@@ -51,7 +51,7 @@ public class FF_DragAIController : MonoBehaviour
 	void Start(){
 		PlayerCar = GameObject.FindWithTag ("Player").GetComponent<FF_DragCarController> ();
 		MeterUp = PlayerCar.MeterUp;
-		isWin = PlayerCar.CheckWin ();
+		isWin = PlayerCar.isWin;
 		if (isWin) {
 			for (int i = 0; i < GearSpeed.Length; i++) {
 				GearSpeed [i] = PlayerCar.GearSpeed [i] - 1;

@@ -20,7 +20,7 @@ public class UVAnimation : MonoBehaviour {
 		index = (int)(Time.time * fps);
 		index = index % ( uvTileY * uvTileX );
 
-		size = new Vector2( 1.0f/uvTileY,1.0f/uvTileX );
+		size = new Vector2( 1.0f/uvTileX,1.0f/uvTileY );
 
 		int uIndex = index % uvTileX;
 		int vIndex = index / uvTileX;

@@ -29,7 +29,7 @@ public class AiCarReset : MonoBehaviour
 	{
 		NavigateTowardsWaypoint();
 		angle = (int)Vector3.Angle(wayPoint.transform.forward, transform.forward);
-		if (angle > MaxAngle) StartCoroutine(WrongWayReset());
+		if (angle > MaxAngle && reset) StartCoroutine(WrongWayReset());
 	}
 	public virtual void GetWaypoints()
 	{
@@ -96,8 +96,10 @@ public class AiCarReset : MonoBehaviour
 	}
 	public virtual IEnumerator WrongWayReset()
 	{
+		reset = false;
 		yield return new WaitForSeconds(2);
 		ResetCar();
+		reset = true;
 	}
     public virtual void Main() { }
 }
