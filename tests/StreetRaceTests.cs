@@ -395,6 +395,11 @@ public class StreetRaceTests : Scene
 		t.Place(t.EnemyCar, 40);
 		Step(0.5f);
 		Assert.Equal(40, t.EnemyCar.transform.position.z);
+		Step(3.4f);
+		Assert.Equal(0, t.EnemyCar.transform.position.z);
+		t.Place(t.EnemyCar, 40);
+		Step(2.1f);
+		Assert.Equal(40, t.EnemyCar.transform.position.z);
 	}
 
 	[Fact]

@@ -71,7 +71,7 @@ public class AiCarReset : MonoBehaviour
 		transform.position = wayPoint.position;
 		transform.rotation = wayPoint.rotation;
 
-		CheckReset();
+		if (reset) CheckReset();
 	}
 	public virtual IEnumerator AutoReset(Vector3 mypos)
 	{
@@ -82,7 +82,7 @@ public class AiCarReset : MonoBehaviour
 		int Newx = (int)transform.position.x;
 		int Newy = (int)transform.position.y;
 		int Newz = (int)transform.position.z;
-		if (x == Newx && y == Newy && z == Newz) ResetCar();
+		if (x == Newx && y == Newy && z == Newz && reset) ResetCar();
 		else CheckReset();
 	}
 	public virtual void CheckReset()
