@@ -70,7 +70,7 @@ public class MeterScript : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start () {
-		Player = Player = GameObject.FindWithTag("Player").GetComponent<FF_DragCarController>();
+		Player = GameObject.FindWithTag("Player").GetComponent<FF_DragCarController>();
 		MeterUpSpeed = Player.MeterUp;
 		MeterStartSpeed = Player.MaxSpeed;
 	}
