@@ -172,8 +172,7 @@ public void LateShift(){
 }
 public void ChangeGear(){
 		changeNow = true;
-		int randm = 0;
-		randm = Random.Range (0, 15);
+		int randm = Random.Range (0, 15);
 		if (isEasy) {
 				if (randm == 3 || randm == 7 || randm == 10) {
 					PerfectShift ();

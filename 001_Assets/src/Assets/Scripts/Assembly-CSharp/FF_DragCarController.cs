@@ -115,19 +115,7 @@ void Awake () {
 			Early_multiplier= Early_multiplier+0.2f;
 		}
 		
-		int flag=0;
-		
-		if(CarPR>=EnemyPR){
-			flag=1;
-		}else{
-			flag=0;
-		}
-		
-		if(flag==0){
-			isWin=false;
-		}else if(flag==1){
-			isWin=true;
-		}
+		isWin = CarPR>=EnemyPR;
 		
 		return isWin;
 	}
