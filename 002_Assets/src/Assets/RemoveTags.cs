@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Object = UnityEngine.Object;
 [Serializable]
 public class RemoveTags : MonoBehaviour
@@ -9,12 +8,9 @@ public class RemoveTags : MonoBehaviour
 
     public virtual void Start()
     {
-        var enumerator = UnityRuntimeServices.GetEnumerator(transform);
-        while (enumerator.MoveNext())
+        foreach (Transform i in transform)
         {
-            Transform i = ((Transform)(Boo.Lang.Runtime.RuntimeServices.Coerce(enumerator.Current, typeof(Transform))));
             i.tag = "Untagged";
-            UnityRuntimeServices.Update(enumerator, i);
         }
     }
     public virtual void Main()

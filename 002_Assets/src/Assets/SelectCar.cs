@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Object = UnityEngine.Object;
 [Serializable]
@@ -44,11 +43,11 @@ public class SelectCar : MonoBehaviour
             SelectIcon.SetActive(false);
         }
     }
-    public virtual void GetData(int NameIndex, object carPR)
+    public virtual void GetData(int NameIndex, int carPR)
     {
         NameLabel.text = DisplayName[NameIndex];
         SelectedIndex = NameIndex;
-        CarPR = RuntimeServices.UnboxInt32(carPR);
+        CarPR = carPR;
         PRLabel.text = CarPR.ToString();
     }
     public virtual void OnEnable()

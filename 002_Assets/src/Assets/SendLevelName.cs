@@ -15,7 +15,7 @@ public class SendLevelName : MonoBehaviour
     {
         if (isCarSeries)
         {
-            var a = default(int);
+            var a = 0;
             a = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "Lease");
             if (a > 0)
             {

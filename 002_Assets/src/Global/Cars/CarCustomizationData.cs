@@ -181,17 +181,17 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		isBodyMatte = matte;
 		if (isBodyMatte)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 1);
 			BodyMaterial.SetFloat("_ReflectionStrength", 0.01f);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
 			BodyMaterial.SetFloat("_Glossiness", 0.729f);
 		}
 		BodyColorIndex = ColorIndex;
 		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"), BodyColorIndex);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", BodyColorIndex);
 	}
 
 	public void ShowRimColor(bool matte, int ColorIndex)
@@ -216,24 +216,24 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		isRimMatte = matte;
 		if (isRimMatte)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 1);
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
 		}
 		RimColorIndex = ColorIndex;
 		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"), RimColorIndex);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
 	}
 
 	public void ShowRim(int RimToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		for (int i = 0; i < FL_Rims.Length; i++)
 		{
 			FL_Rims[i].SetActive(false);
 			FR_Rims[i].SetActive(false);
@@ -252,9 +252,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= RimPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), RimToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), RimToPurchase);
-			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + RimToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", RimToPurchase);
+			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
 			int num = ModPoints - RimPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			RimModsMenu.SetActive(false);
@@ -276,15 +276,15 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyRim(int RimToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), RimToApply);
-		SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", RimToApply);
+		SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
 		RimModsMenu.SetActive(false);
 		RimModsMenu.SetActive(true);
 	}
 
 	public void ShowHood(int HoodToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Hoods); i++)
+		for (int i = 0; i < Hoods.Length; i++)
 		{
 			Hoods[i].SetActive(false);
 		}
@@ -296,9 +296,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= HoodPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), HoodToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), HoodToPurchase);
-			SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + HoodToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToPurchase);
+			SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
 			int num = ModPoints - HoodPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			HoodModsMenu.SetActive(false);
@@ -320,15 +320,15 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyHood(int HoodToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), HoodToApply);
-		SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToApply);
+		SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
 		HoodModsMenu.SetActive(false);
 		HoodModsMenu.SetActive(true);
 	}
 
 	public void ShowHeadlight(int HeadlightToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Headlights); i++)
+		for (int i = 0; i < Headlights.Length; i++)
 		{
 			Headlights[i].SetActive(false);
 		}
@@ -340,9 +340,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= HeadlightPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), HeadlightToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), HeadlightToPurchase);
-			SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + HeadlightToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToPurchase);
+			SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 			int num = ModPoints - HeadlightPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			HeadlightModsMenu.SetActive(false);
@@ -364,15 +364,15 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyHeadlight(int HeadlightToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), HeadlightToApply);
-		SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToApply);
+		SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 		HeadlightModsMenu.SetActive(false);
 		HeadlightModsMenu.SetActive(true);
 	}
 
 	public void ShowScoop(int ScoopToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Scoops); i++)
+		for (int i = 0; i < Scoops.Length; i++)
 		{
 			Scoops[i].SetActive(false);
 		}
@@ -384,9 +384,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= ScoopPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), ScoopToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), ScoopToPurchase);
-			SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + ScoopToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToPurchase);
+			SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 			int num = ModPoints - ScoopPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			ScoopModsMenu.SetActive(false);
@@ -408,15 +408,15 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyScoop(int ScoopToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), ScoopToApply);
-		SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToApply);
+		SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 		ScoopModsMenu.SetActive(false);
 		ScoopModsMenu.SetActive(true);
 	}
 
 	public void ShowSpoiler(int SpoilerToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Spoilers); i++)
+		for (int i = 0; i < Spoilers.Length; i++)
 		{
 			Spoilers[i].SetActive(false);
 		}
@@ -428,9 +428,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= SpoilerPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), SpoilerToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), SpoilerToPurchase);
-			SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + SpoilerToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToPurchase);
+			SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 			int num = ModPoints - SpoilerPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			SpoilerModsMenu.SetActive(false);
@@ -452,15 +452,15 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplySpoiler(int SpoilerToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), SpoilerToApply);
-		SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToApply);
+		SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 		SpoilerModsMenu.SetActive(false);
 		SpoilerModsMenu.SetActive(true);
 	}
 
 	public void ShowRSpoiler(int RSpoilerToShow)
 	{
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RSpoilers); i++)
+		for (int i = 0; i < RSpoilers.Length; i++)
 		{
 			RSpoilers[i].SetActive(false);
 		}
@@ -472,9 +472,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= RSpoilerPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), RSpoilerToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), RSpoilerToPurchase);
-			SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + RSpoilerToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToPurchase);
+			SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 			int num = ModPoints - RSpoilerPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			RSpoilerModsMenu.SetActive(false);
@@ -496,35 +496,35 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyRSpoiler(int RSpoilerToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), RSpoilerToApply);
-		SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToApply);
+		SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 		RSpoilerModsMenu.SetActive(false);
 		RSpoilerModsMenu.SetActive(true);
 	}
 
 	public void ShowBodyKit(int BodyKitToShow)
 	{
-		for (int i = default(int); i < ((Array)FrontBumpers).Length; i++)
+		for (int i = 0; i < FrontBumpers.Length; i++)
 		{
 			FrontBumpers[i].SetActive(false);
 		}
-		for (int j = default(int); j < ((Array)RearBumpers).Length; j++)
+		for (int j = 0; j < RearBumpers.Length; j++)
 		{
 			RearBumpers[j].SetActive(false);
 		}
-		for (int k = default(int); k < ((Array)Exhausts).Length; k++)
+		for (int k = 0; k < Exhausts.Length; k++)
 		{
 			Exhausts[k].SetActive(false);
 		}
-		for (int l = default(int); l < ((Array)WheelArchs).Length; l++)
+		for (int l = 0; l < WheelArchs.Length; l++)
 		{
 			WheelArchs[l].SetActive(false);
 		}
-		for (int m = default(int); m < ((Array)SideSkirts).Length; m++)
+		for (int m = 0; m < SideSkirts.Length; m++)
 		{
 			SideSkirts[m].SetActive(false);
 		}
-		for (int n = 0; n < ((Array)KitSetup[BodyKitToShow].Kits).Length; n++)
+		for (int n = 0; n < KitSetup[BodyKitToShow].Kits.Length; n++)
 		{
 			KitSetup[BodyKitToShow].Kits[n].SetActive(true);
 		}
@@ -540,10 +540,10 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= KitPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), KitToPurchase), "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), KitToPurchase);
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "Yes");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + KitToPurchase, "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToPurchase);
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
 			int num = ModPoints - KitPrice;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
 			BodyKitModsMenu.SetActive(false);
@@ -565,34 +565,34 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyBodyKit(int KitToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), KitToApply);
-		SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToApply);
+		SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
 		BodyKitModsMenu.SetActive(false);
 		BodyKitModsMenu.SetActive(true);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "Yes");
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
 		if (KitToApply == 0)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "No");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
 			ReadCustomizationData();
 		}
 	}
 
 	public void ReadCustomizationData()
 	{
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyPaintIndex"))
 		{
-			BodyColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"));
+			BodyColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyPaintIndex");
 			BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyPaintIndex"), StockColorIndex);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", StockColorIndex);
 			BodyMaterial.SetColor("_Color", Colors[StockColorIndex]);
 			BodyColorIndex = StockColorIndex;
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyMatte"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte")) == 1)
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyMatte") == 1)
 			{
 				isBodyMatte = true;
 				BodyMaterial.SetFloat("_Glossiness", 0.3f);
@@ -605,33 +605,33 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyMatte"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
 			BodyMaterial.SetFloat("_Glossiness", 0.729f);
 			isBodyMatte = false;
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimIndex"))
 		{
-			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
+			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimIndex"), 0);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Rim"), 0), "Unlocked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimPaintIndex"))
 		{
-			RimColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"));
+			RimColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimPaintIndex");
 			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimPaintIndex"), RimColorIndex);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
 			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimMatte"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte")) == 1)
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimMatte") == 1)
 			{
 				isRimMatte = true;
 				RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
@@ -646,12 +646,12 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RimMatte"), 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
 			isRimMatte = false;
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
 		}
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		for (int i = 0; i < FL_Rims.Length; i++)
 		{
 			FL_Rims[i].SetActive(false);
 			FR_Rims[i].SetActive(false);
@@ -664,9 +664,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		BR_Rims[SelectedRim].SetActive(true);
 		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HasBodyKit"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit")) == "Yes")
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(CarName + "HasBodyKit") == "Yes")
 			{
 				isKitSelected = true;
 			}
@@ -678,22 +678,22 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		else
 		{
 			isKitSelected = false;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HasBodyKit"), "No");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
 		}
 		if (HaveHeadlight)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex")))
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HeadlightIndex"))
 			{
-				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), 0), "Unlocked");
+				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"), 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Headlight"), 0), "Unlocked");
-				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HeadlightIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
+				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 			}
-			for (int j = 0; j < UnityScript.Lang.Extensions.get_length(Headlights); j++)
+			for (int j = 0; j < Headlights.Length; j++)
 			{
 				Headlights[j].SetActive(false);
 			}
@@ -701,18 +701,18 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HaveRoofScoop)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex")))
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "ScoopIndex"))
 			{
-				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), 0), "Unlocked");
+				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"), 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Scoop"), 0), "Unlocked");
-				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "ScoopIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
+				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 			}
-			for (int k = 0; k < UnityScript.Lang.Extensions.get_length(Scoops); k++)
+			for (int k = 0; k < Scoops.Length; k++)
 			{
 				Scoops[k].SetActive(false);
 			}
@@ -720,49 +720,49 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HasRSpoiler)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex")))
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RSpoilerIndex"))
 			{
-				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), 0), "Unlocked");
+				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"), 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoiler"), 0), "Unlocked");
-				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "RSpoilerIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
+				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 			}
-			for (int l = 0; l < UnityScript.Lang.Extensions.get_length(RSpoilers); l++)
+			for (int l = 0; l < RSpoilers.Length; l++)
 			{
 				RSpoilers[l].SetActive(false);
 			}
 			RSpoilers[SelectedRSpoiler].SetActive(true);
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex")))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyKitIndex"))
 		{
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), 0), "Unlocked");
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"), 0);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKit"), 0), "Unlocked");
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "BodyKitIndex"));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", 0);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
+			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
 		}
 		ApplyBodyKitData(SelectedBodyKit);
 		if (HaveSpoiler)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex")))
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "SpoilerIndex"))
 			{
-				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), 0), "Unlocked");
+				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"), 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Spoiler"), 0), "Unlocked");
-				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "SpoilerIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
+				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 			}
-			for (int m = 0; m < UnityScript.Lang.Extensions.get_length(Spoilers); m++)
+			for (int m = 0; m < Spoilers.Length; m++)
 			{
 				Spoilers[m].SetActive(false);
 			}
@@ -770,18 +770,18 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HaveHood)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex")))
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HoodIndex"))
 			{
-				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), 0), "Unlocked");
+				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"), 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "Hood"), 0), "Unlocked");
-				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(CarName, "HoodIndex"));
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", 0);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
+				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
 			}
-			for (int n = 0; n < UnityScript.Lang.Extensions.get_length(Hoods); n++)
+			for (int n = 0; n < Hoods.Length; n++)
 			{
 				Hoods[n].SetActive(false);
 			}
@@ -791,35 +791,35 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyBodyKitData(int BodyKitToShow)
 	{
-		for (int i = default(int); i < ((Array)FrontBumpers).Length; i++)
+		for (int i = 0; i < FrontBumpers.Length; i++)
 		{
 			FrontBumpers[i].SetActive(false);
 		}
-		for (int j = default(int); j < ((Array)RearBumpers).Length; j++)
+		for (int j = 0; j < RearBumpers.Length; j++)
 		{
 			RearBumpers[j].SetActive(false);
 		}
-		for (int k = default(int); k < ((Array)Exhausts).Length; k++)
+		for (int k = 0; k < Exhausts.Length; k++)
 		{
 			Exhausts[k].SetActive(false);
 		}
-		for (int l = default(int); l < ((Array)Spoilers).Length; l++)
+		for (int l = 0; l < Spoilers.Length; l++)
 		{
 			Spoilers[l].SetActive(false);
 		}
-		for (int m = default(int); m < ((Array)WheelArchs).Length; m++)
+		for (int m = 0; m < WheelArchs.Length; m++)
 		{
 			WheelArchs[m].SetActive(false);
 		}
-		for (int n = default(int); n < ((Array)SideSkirts).Length; n++)
+		for (int n = 0; n < SideSkirts.Length; n++)
 		{
 			SideSkirts[n].SetActive(false);
 		}
-		for (int num = default(int); num < ((Array)Hoods).Length; num++)
+		for (int num = 0; num < Hoods.Length; num++)
 		{
 			Hoods[num].SetActive(false);
 		}
-		for (int num2 = 0; num2 < ((Array)KitSetup[BodyKitToShow].Kits).Length; num2++)
+		for (int num2 = 0; num2 < KitSetup[BodyKitToShow].Kits.Length; num2++)
 		{
 			KitSetup[BodyKitToShow].Kits[num2].SetActive(true);
 		}
@@ -832,10 +832,10 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ReadEnemyData()
 	{
-		int num = UnityEngine.Random.Range(0, ((Array)Colors).Length);
+		int num = UnityEngine.Random.Range(0, Colors.Length);
 		BodyMaterial.SetColor("_Color", Colors[num]);
-		int num2 = UnityEngine.Random.Range(0, ((Array)FL_Rims).Length);
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(FL_Rims); i++)
+		int num2 = UnityEngine.Random.Range(0, FL_Rims.Length);
+		for (int i = 0; i < FL_Rims.Length; i++)
 		{
 			FL_Rims[i].SetActive(false);
 			FR_Rims[i].SetActive(false);
@@ -847,51 +847,51 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		BL_Rims[num2].SetActive(true);
 		BR_Rims[num2].SetActive(true);
 		RimMaterials[num2].SetColor("_Color", Colors[1]);
-		int num3 = UnityEngine.Random.Range(0, ((Array)KitSetup).Length);
+		int num3 = UnityEngine.Random.Range(0, KitSetup.Length);
 		ApplyBodyKitData(num3);
 		if (HaveHeadlight)
 		{
-			for (int j = 0; j < UnityScript.Lang.Extensions.get_length(Headlights); j++)
+			for (int j = 0; j < Headlights.Length; j++)
 			{
 				Headlights[j].SetActive(false);
 			}
-			int num4 = UnityEngine.Random.Range(0, ((Array)Headlights).Length);
+			int num4 = UnityEngine.Random.Range(0, Headlights.Length);
 			Headlights[num4].SetActive(true);
 		}
 		if (HaveRoofScoop)
 		{
-			for (int k = 0; k < UnityScript.Lang.Extensions.get_length(Scoops); k++)
+			for (int k = 0; k < Scoops.Length; k++)
 			{
 				Scoops[k].SetActive(false);
 			}
-			int num5 = UnityEngine.Random.Range(0, ((Array)Scoops).Length);
+			int num5 = UnityEngine.Random.Range(0, Scoops.Length);
 			Scoops[num5].SetActive(true);
 		}
 		if (HasRSpoiler)
 		{
-			for (int l = 0; l < UnityScript.Lang.Extensions.get_length(RSpoilers); l++)
+			for (int l = 0; l < RSpoilers.Length; l++)
 			{
 				RSpoilers[l].SetActive(false);
 			}
-			int num6 = UnityEngine.Random.Range(0, ((Array)RSpoilers).Length);
+			int num6 = UnityEngine.Random.Range(0, RSpoilers.Length);
 			RSpoilers[num6].SetActive(true);
 		}
 		if (HaveSpoiler)
 		{
-			for (int m = 0; m < UnityScript.Lang.Extensions.get_length(Spoilers); m++)
+			for (int m = 0; m < Spoilers.Length; m++)
 			{
 				Spoilers[m].SetActive(false);
 			}
-			int num7 = UnityEngine.Random.Range(0, ((Array)Spoilers).Length);
+			int num7 = UnityEngine.Random.Range(0, Spoilers.Length);
 			Spoilers[num7].SetActive(true);
 		}
 		if (HaveHood)
 		{
-			for (int n = 0; n < UnityScript.Lang.Extensions.get_length(Hoods); n++)
+			for (int n = 0; n < Hoods.Length; n++)
 			{
 				Hoods[n].SetActive(false);
 			}
-			int num8 = UnityEngine.Random.Range(0, ((Array)Hoods).Length);
+			int num8 = UnityEngine.Random.Range(0, Hoods.Length);
 			Hoods[num8].SetActive(true);
 		}
 	}

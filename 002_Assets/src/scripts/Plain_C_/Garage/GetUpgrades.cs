@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]

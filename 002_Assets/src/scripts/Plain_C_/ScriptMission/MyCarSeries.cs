@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -30,9 +29,9 @@ public class ShowBodyKit : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)) == "Unlocked")
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -46,7 +45,7 @@ public class ShowBodyKit : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex)) == "Locked")
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
@@ -57,7 +56,7 @@ public class ShowBodyKit : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "BodyKit"), BodyKitIndex), "Locked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
 			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitPrice = BodyKitPrice;
 			PurchaseButton.SetActive(true);

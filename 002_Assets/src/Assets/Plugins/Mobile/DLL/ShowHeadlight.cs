@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -30,9 +29,9 @@ public class ShowHeadlight : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)) == "Unlocked")
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -46,7 +45,7 @@ public class ShowHeadlight : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex)) == "Locked")
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
@@ -57,7 +56,7 @@ public class ShowHeadlight : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Headlight"), HeadlightIndex), "Locked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
 			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightPrice = HeadlightPrice;
 			PurchaseButton.SetActive(true);

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -30,9 +29,9 @@ public class ShowHood : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)) == "Unlocked")
+			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -46,7 +45,7 @@ public class ShowHood : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex)) == "Locked")
+			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
@@ -57,7 +56,7 @@ public class ShowHood : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(carManager.CarNames[SelectedCar], "Hood"), HoodIndex), "Locked");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
 			PurchaseButton.GetComponent<PurchaseHood>().HoodPrice = HoodPrice;
 			PurchaseButton.SetActive(true);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -18,7 +17,7 @@ public class ShowNotification : MonoBehaviour
 		int score;
 		score = new System.Int32();
 		score = UnityEngine.Random.Range(425, 545);
-		NotifyLabel.text = RuntimeServices.op_Addition("Cops Avoided + ", score);
+		NotifyLabel.text = "Cops Avoided + " + score;
 		scoreManager.AddCops(score);
 		yield return new WaitForSeconds(1.5f);
 		@base.SetActive(false);
@@ -28,7 +27,7 @@ public class ShowNotification : MonoBehaviour
 	{
 		DamageBase.SetActive(true);
 		DamageAmount = damage;
-		DamageLabel.text = RuntimeServices.op_Addition("Damage  -", DamageAmount.ToString());
+		DamageLabel.text = "Damage  -" + DamageAmount.ToString();
 		yield return new WaitForSeconds(1.5f);
 		DamageBase.SetActive(false);
 	}
