@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Object = UnityEngine.Object;
 [Serializable]
 public class RaceStarter : MonoBehaviour
@@ -84,7 +85,7 @@ public class RaceStarter : MonoBehaviour
         }
         Player.SendMessage("DisableControls");
         FollowCamera.GetComponent<RCC_Camera>().playerCar = Player.transform;
-        if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("ControlsShown"))
+        if (!ObscuredPrefs.HasKey("ControlsShown"))
         {
             StartCoroutine(ShowControls());
         }
@@ -105,22 +106,22 @@ public class RaceStarter : MonoBehaviour
         InstructionMenu[controltype].SetActive(true);
         if (controltype == 0)
         {
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("ButtonIntstruction", "Shown");
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Controls", "Button");
+            ObscuredPrefs.SetString("ButtonIntstruction", "Shown");
+            ObscuredPrefs.SetString("Controls", "Button");
         }
         else
         {
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("TiltIntstruction", "Shown");
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Controls", "Tilt");
+            ObscuredPrefs.SetString("TiltIntstruction", "Shown");
+            ObscuredPrefs.SetString("Controls", "Tilt");
         }
         StartCoroutine(copManager.Chatter());
     }
 
     public virtual void CheckInstructions()
     {
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Controls") == "Button")
+        if (ObscuredPrefs.GetString("Controls") == "Button")
         {
-            if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("ButtonIntstruction"))
+            if (!ObscuredPrefs.HasKey("ButtonIntstruction"))
             {
                 StartCoroutine(ShowInstructionsAndStart(0));
             }
@@ -132,9 +133,9 @@ public class RaceStarter : MonoBehaviour
         }
         else
         {
-            if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Controls") == "Tilt")
+            if (ObscuredPrefs.GetString("Controls") == "Tilt")
             {
-                if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("TiltIntstruction"))
+                if (!ObscuredPrefs.HasKey("TiltIntstruction"))
                 {
                     StartCoroutine(ShowInstructionsAndStart(1));
                 }
@@ -153,7 +154,7 @@ public class RaceStarter : MonoBehaviour
         {
             InstructionMenu[a].SetActive(false);
         }
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("ControlsShown", "Yes");
+        ObscuredPrefs.SetString("ControlsShown", "Yes");
         StartCoroutine(StartRace());
     }
     public virtual void Main()

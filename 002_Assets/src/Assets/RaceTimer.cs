@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Object = UnityEngine.Object;
 [Serializable]
 public class RaceTimer : MonoBehaviour
@@ -48,29 +49,29 @@ public class RaceTimer : MonoBehaviour
         start = false;
         if (GameManager.GameType == "Mission" || GameManager.GameType == "Multiplayer")
         {
-            if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("MissionTime"))
+            if (ObscuredPrefs.HasKey("MissionTime"))
             {
-                var a = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("MissionTime");
+                var a = ObscuredPrefs.GetInt("MissionTime");
                 if (TimeMiliSec < a)
                 {
-                    CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("MissionTime", TimeMiliSec);
+                    ObscuredPrefs.SetInt("MissionTime", TimeMiliSec);
                 }
             }
             else
             {
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("MissionTime", TimeMiliSec);
+                ObscuredPrefs.SetInt("MissionTime", TimeMiliSec);
             }
         }
         else
         {
-            var b = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("TrialTime");
+            var b = ObscuredPrefs.GetInt("TrialTime");
             if (TimeMiliSec < b)
             {
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
+                ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
             }
-            else if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("TrialTime"))
+            else if (!ObscuredPrefs.HasKey("TrialTime"))
             {
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
+                ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
             }
         }
     }

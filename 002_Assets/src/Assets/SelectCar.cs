@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Object = UnityEngine.Object;
 [Serializable]
 public class SelectCar : MonoBehaviour
@@ -52,17 +53,17 @@ public class SelectCar : MonoBehaviour
     }
     public virtual void OnEnable()
     {
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("SelectedIndex"))
+        if (ObscuredPrefs.HasKey("SelectedIndex"))
         {
-            SelectedIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("SelectedIndex");
+            SelectedIndex = ObscuredPrefs.GetInt("SelectedIndex");
             NameLabel.text = DisplayName[SelectedIndex];
-            CarPR = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName[SelectedIndex] + "CarPR");
+            CarPR = ObscuredPrefs.GetInt(CarName[SelectedIndex] + "CarPR");
             PRLabel.text = CarPR.ToString();
         }
     }
     public virtual void UpgradePR()
     {
-        CarPR = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName[SelectedIndex] + "CarPR");
+        CarPR = ObscuredPrefs.GetInt(CarName[SelectedIndex] + "CarPR");
         PRLabel.text = CarPR.ToString();
     }
     public virtual void Main()

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Object = UnityEngine.Object;
 [Serializable]
 public class SelectRide : MonoBehaviour
@@ -37,10 +38,10 @@ public class SelectRide : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         CurrentIndex = carManager.CarIndex;
         CarName = carManager.CarNames[CurrentIndex];
-        CarPR = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(carManager.CarNames[CurrentIndex] + "CarPR");
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("SelectedIndex"))
+        CarPR = ObscuredPrefs.GetInt(carManager.CarNames[CurrentIndex] + "CarPR");
+        if (ObscuredPrefs.HasKey("SelectedIndex"))
         {
-            SelectedIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("SelectedIndex");
+            SelectedIndex = ObscuredPrefs.GetInt("SelectedIndex");
         }
         if (SelectedIndex == CurrentIndex)
         {
@@ -58,9 +59,9 @@ public class SelectRide : MonoBehaviour
     {
         CurrentIndex = carManager.CarIndex;
         CarName = carManager.CarNames[CurrentIndex];
-        CarPR = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(carManager.CarNames[CurrentIndex] + "CarPR");
+        CarPR = ObscuredPrefs.GetInt(carManager.CarNames[CurrentIndex] + "CarPR");
         topDetails.GetData(CurrentIndex, CarPR);
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("SelectedIndex", CurrentIndex);
+        ObscuredPrefs.SetInt("SelectedIndex", CurrentIndex);
         SelectedLabel.text = "Selected";
         SelectionSprite.SetActive(true);
     }

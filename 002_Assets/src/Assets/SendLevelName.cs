@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Object = UnityEngine.Object;
 [Serializable]
 public class SendLevelName : MonoBehaviour
@@ -16,11 +17,11 @@ public class SendLevelName : MonoBehaviour
         if (isCarSeries)
         {
             var a = 0;
-            a = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "Lease");
+            a = ObscuredPrefs.GetInt(CarName + "Lease");
             if (a > 0)
             {
                 a = a - 1;
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "Lease", a);
+                ObscuredPrefs.SetInt(CarName + "Lease", a);
             }
         }
         LoadLevel.LevelName = LevelName;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]
 public class FinishLine : MonoBehaviour {
@@ -57,8 +58,8 @@ public class FinishLine : MonoBehaviour {
 			CarHealthBase.SetActive(true);
 		}
 		FullScreenAd = GameObject.Find ("Interstitial Ad");
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Prestige"))
-			Prestige = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Prestige");
+		if(ObscuredPrefs.HasKey("Prestige"))
+			Prestige = ObscuredPrefs.GetString("Prestige");
 	}
 
 	public IEnumerator OnTriggerEnter (Collider other){
@@ -125,18 +126,18 @@ public class FinishLine : MonoBehaviour {
 			TitleMain.SetActive(true);
 			yield return new WaitForSeconds(0.5f);
 			if(Application.platform == RuntimePlatform.Android){
-				if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("AdCount")){
-					if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("AdCount") > 3){
+				if (ObscuredPrefs.HasKey("AdCount")){
+					if(ObscuredPrefs.GetInt("AdCount") > 3){
 						FullScreenAd.SendMessage("ShowUnityBanner");
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("AdCount", 0);
+						ObscuredPrefs.SetInt("AdCount", 0);
 					} else {
 						FullScreenAd.SendMessage("ShowBanner");
-						int Adcount = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("AdCount");
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("AdCount", Adcount + 1);
+						int Adcount = ObscuredPrefs.GetInt("AdCount");
+						ObscuredPrefs.SetInt("AdCount", Adcount + 1);
 					}
 				}else {
 					FullScreenAd.SendMessage("ShowBanner");
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("AdCount", 0);
+					ObscuredPrefs.SetInt("AdCount", 0);
 				}
 			}
 			GoldBase.SetActive(true);
@@ -155,26 +156,26 @@ public class FinishLine : MonoBehaviour {
 
 	public void SaveScore(){
 		int Money = 0;
-		Money = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Money");
+		Money = ObscuredPrefs.GetInt("Money");
 		Money += TotalEarnings;
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Money", Money);
-		int modPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ObscuredPrefs.SetInt("Money", Money);
+		int modPoints = ObscuredPrefs.GetInt("ModPoints");
 		modPoints += DriftScore;
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", modPoints);
+		ObscuredPrefs.SetInt("ModPoints", modPoints);
 		if(isGold && !AlreadyPlayed){
-			int GoldCoin = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Gold");
+			int GoldCoin = ObscuredPrefs.GetInt("Gold");
 			GoldCoin += GoldAmount; 
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Gold", GoldCoin);
+			ObscuredPrefs.SetInt("Gold", GoldCoin);
 		}
 		if(Win){
 			if(GameManager.GameType == "Mission" || GameManager.GameType == "TimeTrial" || GameManager.GameType == "Delivery" || GameManager.GameType == "Multiplayer"){
 				int CurrentMission = 0;
 				if(GameManager.isSeries){
-					CurrentMission = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
+					CurrentMission = ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
 					if(CurrentMission <= GameManager.MissionIndex){
 						CurrentMission++;
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, CurrentMission);
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(GameManager.MissionName, "Win");
+						ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, CurrentMission);
+						ObscuredPrefs.SetString(GameManager.MissionName, "Win");
 					}
 					GameManager.FromSeries = true;
 					GameManager.FromStory = false;
@@ -186,17 +187,17 @@ public class FinishLine : MonoBehaviour {
 					GameManager.FromStory = false;
 				}
 				else {
-					CurrentMission = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentMission");
+					CurrentMission = ObscuredPrefs.GetInt("CurrentMission");
 					if(CurrentMission <= GameManager.MissionIndex){
 						CurrentMission++;
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("CurrentMission", CurrentMission);
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(GameManager.MissionName, "Win");
+						ObscuredPrefs.SetInt("CurrentMission", CurrentMission);
+						ObscuredPrefs.SetString(GameManager.MissionName, "Win");
 					}
 					GameManager.FromStory = true;
 				}
 			}
 			if(GameManager.GameType == "Welcome"){
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Welcome", "Done");
+				ObscuredPrefs.SetString("Welcome", "Done");
 			}
 			RewardScreen.SetActive(true);
 			FinishMenu.SetActive(false);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]
 public class GetCarSeries : MonoBehaviour {
@@ -58,15 +59,15 @@ public class GetCarSeries : MonoBehaviour {
 
 	public void OnEnable (){
 		DetailsBase.SetActive(false);
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(CarName + "Build") != "Built"){
+		if(ObscuredPrefs.GetString(CarName + "Build") != "Built"){
 			LeaseDetail.SetActive(true);
 			int Lease = 0;
-			Lease = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "Lease");
+			Lease = ObscuredPrefs.GetInt(CarName + "Lease");
 			LeaseToken.text = Lease.ToString();
 		}
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Prestige")){
-			Prestige = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Prestige");
-			PrestigeCount = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("PrestigeCount");
+		if(ObscuredPrefs.HasKey("Prestige")){
+			Prestige = ObscuredPrefs.GetString("Prestige");
+			PrestigeCount = ObscuredPrefs.GetInt("PrestigeCount");
 			EnemyPR = BaseEnemyPR + PrestigeCount;
 			if(CarDelivery){
 				int DeliveryPoints = 0;
@@ -77,17 +78,17 @@ public class GetCarSeries : MonoBehaviour {
 		}
 		if(CarDelivery)
 			MissionDetails = "Deliver the car with " + DeliveryHealth + "% Health";
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(MissionName + Prestige) && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(MissionName + Prestige) == "Win"){
+		if(ObscuredPrefs.HasKey(MissionName + Prestige) && ObscuredPrefs.GetString(MissionName + Prestige) == "Win"){
 			isWon = true;
 			AlreadyPlayed = true;
 			CompletedSprite.SetActive(true);
 			this.GetComponent<UIButton>().isEnabled = false;
 			GetComponent<BoxCollider>().enabled = false;
 		} 
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("CurrentSeriesMission" + Prestige)){
-			CurrentMission = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
+		if(ObscuredPrefs.HasKey("CurrentSeriesMission" + Prestige)){
+			CurrentMission = ObscuredPrefs.GetInt("CurrentSeriesMission" + Prestige);
 		} else {
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, 0);
+			ObscuredPrefs.SetInt("CurrentSeriesMission" + Prestige, 0);
 			CurrentMission = 0;
 		}
 		if(CurrentMission > myMissionIndex){
@@ -111,7 +112,7 @@ public class GetCarSeries : MonoBehaviour {
 	public IEnumerator OnClick () {
 		ButtonEffect.SetActive(true);
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6);
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(CarName + "Build") != "Built" && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "Lease") == 0){
+		if(ObscuredPrefs.GetString(CarName + "Build") != "Built" && ObscuredPrefs.GetInt(CarName + "Lease") == 0){
 			LeasePopup.SetActive (true);
 			LeasePopup.SendMessage("GetName", CarName);
 			CarsMain.SetActive(true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]
 public class GetChapterDetails : MonoBehaviour {
@@ -10,8 +11,8 @@ public class GetChapterDetails : MonoBehaviour {
 	public UILabel CarNameLabel;
 	
 	public void OnEnable(){
-		CurrentMission = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentMission");
-		if(!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("SelectedIndex")){
+		CurrentMission = ObscuredPrefs.GetInt("CurrentMission");
+		if(!ObscuredPrefs.HasKey("SelectedIndex")){
 			SelectCarIcon.SetActive(true);
 			CarNameLabel.text = "TAP TO SELECT CAR";
 		}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 [System.Serializable]
 public class GetSetQuality : MonoBehaviour {
 	public QualityManager qualityManager;
@@ -7,8 +8,8 @@ public class GetSetQuality : MonoBehaviour {
 	
 	public void Start(){
 		qualityManager = GameObject.Find("QualityManager").GetComponent<QualityManager>();
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Quality")){
-			Quality = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Quality");
+		if(ObscuredPrefs.HasKey("Quality")){
+			Quality = ObscuredPrefs.GetString("Quality");
 		} else {
 			Quality = "Medium";
 		}
@@ -31,13 +32,13 @@ public class GetSetQuality : MonoBehaviour {
 		Selections[level].SetActive(true);
 		if(Setting == "High"){
 			QualitySettings.currentLevel = QualityLevel.Beautiful;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Quality", "High");
+			ObscuredPrefs.SetString("Quality", "High");
 		} else if (Setting == "Medium"){
 			QualitySettings.currentLevel = QualityLevel.Fast;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Quality", "Medium");
+			ObscuredPrefs.SetString("Quality", "Medium");
 		} else if (Setting == "Low"){
 			QualitySettings.currentLevel = QualityLevel.Fastest;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Quality", "Low");
+			ObscuredPrefs.SetString("Quality", "Low");
 		}
 	}
 }

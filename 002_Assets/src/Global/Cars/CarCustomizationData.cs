@@ -1,7 +1,9 @@
 using System;
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]
-public class CarCustomizationData : UnityEngine.MonoBehaviour
+public class CarCustomizationData : MonoBehaviour
 {
 	public string CarName;
 
@@ -9,10 +11,10 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public int CarIndex;
 
-	public UnityEngine.GameObject creditManager;
+	public GameObject creditManager;
 
-	[UnityEngine.HeaderAttribute("Colors Settings")]
-	public UnityEngine.Color[] Colors;
+	[Header("Colors Settings")]
+	public Color[] Colors;
 
 	public int BodyColorIndex;
 
@@ -22,51 +24,51 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public bool isRimMatte;
 
-	public UnityEngine.Material BodyMaterial;
+	public Material BodyMaterial;
 
 	public bool isBodyMatte;
 
-	[UnityEngine.HeaderAttribute("Rims Settings")]
-	public UnityEngine.GameObject[] FL_Rims;
+	[Header("Rims Settings")]
+	public GameObject[] FL_Rims;
 
-	public UnityEngine.GameObject[] FR_Rims;
+	public GameObject[] FR_Rims;
 
-	public UnityEngine.GameObject[] BL_Rims;
+	public GameObject[] BL_Rims;
 
-	public UnityEngine.GameObject[] BR_Rims;
+	public GameObject[] BR_Rims;
 
-	public UnityEngine.Material[] RimMaterials;
+	public Material[] RimMaterials;
 
 	public int SelectedRim;
 
-	public UnityEngine.GameObject RimModsMenu;
+	public GameObject RimModsMenu;
 
-	[UnityEngine.HeaderAttribute("Hood Settings")]
+	[Header("Hood Settings")]
 	public bool HaveHood;
 
-	public UnityEngine.GameObject[] Hoods;
+	public GameObject[] Hoods;
 
 	public int SelectedHood;
 
-	public UnityEngine.GameObject HoodModsMenu;
+	public GameObject HoodModsMenu;
 
-	[UnityEngine.HeaderAttribute("Headlight Settings")]
+	[Header("Headlight Settings")]
 	public bool HaveHeadlight;
 
-	public UnityEngine.GameObject[] Headlights;
+	public GameObject[] Headlights;
 
 	public int SelectedHeadlight;
 
-	public UnityEngine.GameObject HeadlightModsMenu;
+	public GameObject HeadlightModsMenu;
 
-	[UnityEngine.HeaderAttribute("RoofScoop Settings")]
+	[Header("RoofScoop Settings")]
 	public bool HaveRoofScoop;
 
-	public UnityEngine.GameObject[] Scoops;
+	public GameObject[] Scoops;
 
 	public int SelectedScoop;
 
-	public UnityEngine.GameObject ScoopModsMenu;
+	public GameObject ScoopModsMenu;
 
 	private int TotalMoney;
 
@@ -74,55 +76,55 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	private int TotalGold;
 
-	[UnityEngine.HeaderAttribute("Spoilers Settings")]
+	[Header("Spoilers Settings")]
 	public bool HaveSpoiler;
 
-	public UnityEngine.GameObject[] Spoilers;
+	public GameObject[] Spoilers;
 
 	public int SelectedSpoiler;
 
-	public UnityEngine.GameObject SpoilerModsMenu;
+	public GameObject SpoilerModsMenu;
 
-	[UnityEngine.HeaderAttribute("Roof Spoiler Settings")]
+	[Header("Roof Spoiler Settings")]
 	public bool HasRSpoiler;
 
-	public UnityEngine.GameObject[] RSpoilers;
+	public GameObject[] RSpoilers;
 
 	public int SelectedRSpoiler;
 
-	public UnityEngine.GameObject RSpoilerModsMenu;
+	public GameObject RSpoilerModsMenu;
 
-	[UnityEngine.HeaderAttribute("Body Kits Settings")]
+	[Header("Body Kits Settings")]
 	public int SelectedBodyKit;
 
 	public bool isKitSelected;
 
-	public UnityEngine.GameObject[] FrontBumpers;
+	public GameObject[] FrontBumpers;
 
-	public UnityEngine.GameObject[] RearBumpers;
+	public GameObject[] RearBumpers;
 
-	public UnityEngine.GameObject[] Exhausts;
+	public GameObject[] Exhausts;
 
-	public UnityEngine.GameObject[] SideSkirts;
+	public GameObject[] SideSkirts;
 
-	public UnityEngine.GameObject[] WheelArchs;
+	public GameObject[] WheelArchs;
 
-	public UnityEngine.Transform Body;
+	public Transform Body;
 
-	public UnityEngine.Transform[] WheelTransforms;
+	public Transform[] WheelTransforms;
 
 	public BodyKits[] KitSetup;
 
-	public UnityEngine.GameObject BodyKitModsMenu;
+	public GameObject BodyKitModsMenu;
 
-	[UnityEngine.HeaderAttribute("Pop Ups")]
-	public UnityEngine.GameObject PurchasePopUp;
+	[Header("Pop Ups")]
+	public GameObject PurchasePopUp;
 
-	public UnityEngine.GameObject PurchaseContinue;
+	public GameObject PurchaseContinue;
 
-	public UnityEngine.GameObject ErrorPopUp;
+	public GameObject ErrorPopUp;
 
-	public UnityEngine.GameObject ErrorContinue;
+	public GameObject ErrorContinue;
 
 	public bool isGameplay;
 
@@ -140,7 +142,7 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 	{
 		if (!isGameplay)
 		{
-			creditManager = UnityEngine.GameObject.Find("CreditManager");
+			creditManager = GameObject.Find("CreditManager");
 		}
 		if (isEnemy)
 		{
@@ -156,7 +158,7 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 	{
 		if (!isGameplay)
 		{
-			creditManager = UnityEngine.GameObject.Find("CreditManager");
+			creditManager = GameObject.Find("CreditManager");
 		}
 	}
 
@@ -181,17 +183,17 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		isBodyMatte = matte;
 		if (isBodyMatte)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 1);
+			ObscuredPrefs.SetInt(CarName + "BodyMatte", 1);
 			BodyMaterial.SetFloat("_ReflectionStrength", 0.01f);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
+			ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
 			BodyMaterial.SetFloat("_Glossiness", 0.729f);
 		}
 		BodyColorIndex = ColorIndex;
 		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", BodyColorIndex);
+		ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", BodyColorIndex);
 	}
 
 	public void ShowRimColor(bool matte, int ColorIndex)
@@ -216,19 +218,19 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		isRimMatte = matte;
 		if (isRimMatte)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 1);
+			ObscuredPrefs.SetInt(CarName + "RimMatte", 1);
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
+			ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
 		}
 		RimColorIndex = ColorIndex;
 		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
+		ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
 	}
 
 	public void ShowRim(int RimToShow)
@@ -249,20 +251,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void RimPurchase(int RimToPurchase, int RimPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= RimPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + RimToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", RimToPurchase);
-			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
+			ObscuredPrefs.SetString(CarName + "Rim" + RimToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "RimIndex", RimToPurchase);
+			SelectedRim = ObscuredPrefs.GetInt(CarName + "RimIndex");
 			int num = ModPoints - RimPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			RimModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RimModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -276,8 +278,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyRim(int RimToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", RimToApply);
-		SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
+		ObscuredPrefs.SetInt(CarName + "RimIndex", RimToApply);
+		SelectedRim = ObscuredPrefs.GetInt(CarName + "RimIndex");
 		RimModsMenu.SetActive(false);
 		RimModsMenu.SetActive(true);
 	}
@@ -293,20 +295,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void HoodPurchase(int HoodToPurchase, int HoodPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= HoodPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + HoodToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToPurchase);
-			SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
+			ObscuredPrefs.SetString(CarName + "Hood" + HoodToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToPurchase);
+			SelectedHood = ObscuredPrefs.GetInt(CarName + "HoodIndex");
 			int num = ModPoints - HoodPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			HoodModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HoodModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -320,8 +322,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyHood(int HoodToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToApply);
-		SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
+		ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToApply);
+		SelectedHood = ObscuredPrefs.GetInt(CarName + "HoodIndex");
 		HoodModsMenu.SetActive(false);
 		HoodModsMenu.SetActive(true);
 	}
@@ -337,20 +339,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void HeadlightPurchase(int HeadlightToPurchase, int HeadlightPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= HeadlightPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + HeadlightToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToPurchase);
-			SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
+			ObscuredPrefs.SetString(CarName + "Headlight" + HeadlightToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToPurchase);
+			SelectedHeadlight = ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 			int num = ModPoints - HeadlightPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			HeadlightModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HeadlightModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -364,8 +366,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyHeadlight(int HeadlightToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToApply);
-		SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
+		ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToApply);
+		SelectedHeadlight = ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 		HeadlightModsMenu.SetActive(false);
 		HeadlightModsMenu.SetActive(true);
 	}
@@ -381,20 +383,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ScoopPurchase(int ScoopToPurchase, int ScoopPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= ScoopPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + ScoopToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToPurchase);
-			SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
+			ObscuredPrefs.SetString(CarName + "Scoop" + ScoopToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToPurchase);
+			SelectedScoop = ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 			int num = ModPoints - ScoopPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			ScoopModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = ScoopModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -408,8 +410,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyScoop(int ScoopToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToApply);
-		SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
+		ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToApply);
+		SelectedScoop = ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 		ScoopModsMenu.SetActive(false);
 		ScoopModsMenu.SetActive(true);
 	}
@@ -425,20 +427,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void SpoilerPurchase(int SpoilerToPurchase, int SpoilerPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= SpoilerPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + SpoilerToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToPurchase);
-			SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
+			ObscuredPrefs.SetString(CarName + "Spoiler" + SpoilerToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToPurchase);
+			SelectedSpoiler = ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 			int num = ModPoints - SpoilerPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			SpoilerModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = SpoilerModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -452,8 +454,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplySpoiler(int SpoilerToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToApply);
-		SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
+		ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToApply);
+		SelectedSpoiler = ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 		SpoilerModsMenu.SetActive(false);
 		SpoilerModsMenu.SetActive(true);
 	}
@@ -469,20 +471,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void RSpoilerPurchase(int RSpoilerToPurchase, int RSpoilerPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= RSpoilerPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + RSpoilerToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToPurchase);
-			SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
+			ObscuredPrefs.SetString(CarName + "RSpoiler" + RSpoilerToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToPurchase);
+			SelectedRSpoiler = ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 			int num = ModPoints - RSpoilerPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			RSpoilerModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RSpoilerModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -496,8 +498,8 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyRSpoiler(int RSpoilerToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToApply);
-		SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
+		ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToApply);
+		SelectedRSpoiler = ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 		RSpoilerModsMenu.SetActive(false);
 		RSpoilerModsMenu.SetActive(true);
 	}
@@ -537,21 +539,21 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void BodyKitPurchase(int KitToPurchase, int KitPrice)
 	{
-		ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+		ModPoints = ObscuredPrefs.GetInt("ModPoints");
 		if (ModPoints >= KitPrice)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + KitToPurchase, "Unlocked");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToPurchase);
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
+			ObscuredPrefs.SetString(CarName + "BodyKit" + KitToPurchase, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToPurchase);
+			SelectedBodyKit = ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+			ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
 			int num = ModPoints - KitPrice;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", num);
 			BodyKitModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = BodyKitModsMenu;
 			PurchasePopUp.SetActive(true);
 			if (creditManager == null)
 			{
-				creditManager = UnityEngine.GameObject.Find("CreditManager");
+				creditManager = GameObject.Find("CreditManager");
 			}
 			creditManager.GetComponent<CreditManager>().UpdateCredits();
 		}
@@ -565,34 +567,34 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 
 	public void ApplyBodyKit(int KitToApply)
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToApply);
-		SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+		ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToApply);
+		SelectedBodyKit = ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
 		BodyKitModsMenu.SetActive(false);
 		BodyKitModsMenu.SetActive(true);
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
+		ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
 		if (KitToApply == 0)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
+			ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
 			ReadCustomizationData();
 		}
 	}
 
 	public void ReadCustomizationData()
 	{
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyPaintIndex"))
+		if (ObscuredPrefs.HasKey(CarName + "BodyPaintIndex"))
 		{
-			BodyColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyPaintIndex");
+			BodyColorIndex = ObscuredPrefs.GetInt(CarName + "BodyPaintIndex");
 			BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", StockColorIndex);
+			ObscuredPrefs.SetInt(CarName + "BodyPaintIndex", StockColorIndex);
 			BodyMaterial.SetColor("_Color", Colors[StockColorIndex]);
 			BodyColorIndex = StockColorIndex;
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyMatte"))
+		if (ObscuredPrefs.HasKey(CarName + "BodyMatte"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyMatte") == 1)
+			if (ObscuredPrefs.GetInt(CarName + "BodyMatte") == 1)
 			{
 				isBodyMatte = true;
 				BodyMaterial.SetFloat("_Glossiness", 0.3f);
@@ -605,33 +607,33 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
+			ObscuredPrefs.SetInt(CarName + "BodyMatte", 0);
 			BodyMaterial.SetFloat("_Glossiness", 0.729f);
 			isBodyMatte = false;
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimIndex"))
+		if (ObscuredPrefs.HasKey(CarName + "RimIndex"))
 		{
-			SelectedRim = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimIndex");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
+			SelectedRim = ObscuredPrefs.GetInt(CarName + "RimIndex");
+			ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimIndex", 0);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
+			ObscuredPrefs.SetInt(CarName + "RimIndex", 0);
+			ObscuredPrefs.SetString(CarName + "Rim" + 0, "Unlocked");
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimPaintIndex"))
+		if (ObscuredPrefs.HasKey(CarName + "RimPaintIndex"))
 		{
-			RimColorIndex = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimPaintIndex");
+			RimColorIndex = ObscuredPrefs.GetInt(CarName + "RimPaintIndex");
 			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
+			ObscuredPrefs.SetInt(CarName + "RimPaintIndex", RimColorIndex);
 			RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RimMatte"))
+		if (ObscuredPrefs.HasKey(CarName + "RimMatte"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RimMatte") == 1)
+			if (ObscuredPrefs.GetInt(CarName + "RimMatte") == 1)
 			{
 				isRimMatte = true;
 				RimMaterials[SelectedRim].SetFloat("_Reflection", 0);
@@ -646,7 +648,7 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
+			ObscuredPrefs.SetInt(CarName + "RimMatte", 0);
 			isRimMatte = false;
 			RimMaterials[SelectedRim].SetFloat("_Reflection", 0.3f);
 			RimMaterials[SelectedRim].SetFloat("_FrezPow", 0.75f);
@@ -664,9 +666,9 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		BR_Rims[SelectedRim].SetActive(true);
 		RimMaterials[SelectedRim].SetColor("_Color", Colors[RimColorIndex]);
 		BodyMaterial.SetColor("_Color", Colors[BodyColorIndex]);
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HasBodyKit"))
+		if (ObscuredPrefs.HasKey(CarName + "HasBodyKit"))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(CarName + "HasBodyKit") == "Yes")
+			if (ObscuredPrefs.GetString(CarName + "HasBodyKit") == "Yes")
 			{
 				isKitSelected = true;
 			}
@@ -678,20 +680,20 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		else
 		{
 			isKitSelected = false;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
+			ObscuredPrefs.SetString(CarName + "HasBodyKit", "No");
 		}
 		if (HaveHeadlight)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HeadlightIndex"))
+			if (ObscuredPrefs.HasKey(CarName + "HeadlightIndex"))
 			{
-				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
+				SelectedHeadlight = ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
+				ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HeadlightIndex", 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
-				SelectedHeadlight = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
+				ObscuredPrefs.SetInt(CarName + "HeadlightIndex", 0);
+				ObscuredPrefs.SetString(CarName + "Headlight" + 0, "Unlocked");
+				SelectedHeadlight = ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
 			}
 			for (int j = 0; j < Headlights.Length; j++)
 			{
@@ -701,16 +703,16 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HaveRoofScoop)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "ScoopIndex"))
+			if (ObscuredPrefs.HasKey(CarName + "ScoopIndex"))
 			{
-				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
+				SelectedScoop = ObscuredPrefs.GetInt(CarName + "ScoopIndex");
+				ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "ScoopIndex", 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
-				SelectedScoop = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "ScoopIndex");
+				ObscuredPrefs.SetInt(CarName + "ScoopIndex", 0);
+				ObscuredPrefs.SetString(CarName + "Scoop" + 0, "Unlocked");
+				SelectedScoop = ObscuredPrefs.GetInt(CarName + "ScoopIndex");
 			}
 			for (int k = 0; k < Scoops.Length; k++)
 			{
@@ -720,16 +722,16 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HasRSpoiler)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "RSpoilerIndex"))
+			if (ObscuredPrefs.HasKey(CarName + "RSpoilerIndex"))
 			{
-				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
+				SelectedRSpoiler = ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
+				ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
-				SelectedRSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
+				ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", 0);
+				ObscuredPrefs.SetString(CarName + "RSpoiler" + 0, "Unlocked");
+				SelectedRSpoiler = ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
 			}
 			for (int l = 0; l < RSpoilers.Length; l++)
 			{
@@ -737,30 +739,30 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 			}
 			RSpoilers[SelectedRSpoiler].SetActive(true);
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "BodyKitIndex"))
+		if (ObscuredPrefs.HasKey(CarName + "BodyKitIndex"))
 		{
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
+			SelectedBodyKit = ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+			ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BodyKitIndex", 0);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
-			SelectedBodyKit = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
+			ObscuredPrefs.SetInt(CarName + "BodyKitIndex", 0);
+			ObscuredPrefs.SetString(CarName + "BodyKit" + 0, "Unlocked");
+			SelectedBodyKit = ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
 		}
 		ApplyBodyKitData(SelectedBodyKit);
 		if (HaveSpoiler)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "SpoilerIndex"))
+			if (ObscuredPrefs.HasKey(CarName + "SpoilerIndex"))
 			{
-				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
+				SelectedSpoiler = ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
+				ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "SpoilerIndex", 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
-				SelectedSpoiler = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
+				ObscuredPrefs.SetInt(CarName + "SpoilerIndex", 0);
+				ObscuredPrefs.SetString(CarName + "Spoiler" + 0, "Unlocked");
+				SelectedSpoiler = ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
 			}
 			for (int m = 0; m < Spoilers.Length; m++)
 			{
@@ -770,16 +772,16 @@ public class CarCustomizationData : UnityEngine.MonoBehaviour
 		}
 		if (HaveHood)
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(CarName + "HoodIndex"))
+			if (ObscuredPrefs.HasKey(CarName + "HoodIndex"))
 			{
-				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
+				SelectedHood = ObscuredPrefs.GetInt(CarName + "HoodIndex");
+				ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
 			}
 			else
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "HoodIndex", 0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
-				SelectedHood = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "HoodIndex");
+				ObscuredPrefs.SetInt(CarName + "HoodIndex", 0);
+				ObscuredPrefs.SetString(CarName + "Hood" + 0, "Unlocked");
+				SelectedHood = ObscuredPrefs.GetInt(CarName + "HoodIndex");
 			}
 			for (int n = 0; n < Hoods.Length; n++)
 			{

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]
 public class MenuManager : MonoBehaviour
@@ -19,11 +20,11 @@ public class MenuManager : MonoBehaviour
 
     void OnEnable()
     {
-        if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("FirstRun"))
+        if (!ObscuredPrefs.HasKey("FirstRun"))
         {
             WelcomeScreen.SetActive(true);
             //Set BRZ Blue Prints to show from welcome screen
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("BRZBluePrints", 3);
+            ObscuredPrefs.SetInt("BRZBluePrints", 3);
             backButton.Clickable = false;
         }
         else

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]
 public class MissionReward : MonoBehaviour
@@ -44,9 +45,9 @@ public class MissionReward : MonoBehaviour
                 Rewards[2].SetActive(false);
                 Rewards[0].SetActive(true);
 
-                ModPoints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("ModPoints");
+                ModPoints = ObscuredPrefs.GetInt("ModPoints");
                 ModPoints += 2500;
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ModPoints", ModPoints);
+                ObscuredPrefs.SetInt("ModPoints", ModPoints);
 
             }
             //Give Tokens
@@ -57,9 +58,9 @@ public class MissionReward : MonoBehaviour
                 Rewards[2].SetActive(false);
                 Rewards[1].SetActive(true);
 
-                myTokens = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Token");
+                myTokens = ObscuredPrefs.GetInt("Token");
                 myTokens += 3;
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Token", myTokens);
+                ObscuredPrefs.SetInt("Token", myTokens);
             }
         }
         //-------------------
@@ -72,12 +73,12 @@ public class MissionReward : MonoBehaviour
             TotalBluePrints = 0;
             //get total blueprints required for current car
             if (CarName == "BRZ") TotalBluePrints = 3;
-            else TotalBluePrints = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "TotalBluePrints");
+            else TotalBluePrints = ObscuredPrefs.GetInt(CarName + "TotalBluePrints");
 
             //get current blueprints already collected
             int BluePrintsFound;
             BluePrintsFound = 0;
-            BluePrintsFound = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(CarName + "BluePrints");
+            BluePrintsFound = ObscuredPrefs.GetInt(CarName + "BluePrints");
 
             //add 1 blueprint of current car to player prefs
             //and turn off other objects before display the blueprint
@@ -110,7 +111,7 @@ public class MissionReward : MonoBehaviour
                     }
                 }
 
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(CarName + "BluePrints", BluePrintsFound);
+                ObscuredPrefs.SetInt(CarName + "BluePrints", BluePrintsFound);
                 BPCarName.text = GameManager.BPDisplayName;
             }
             else

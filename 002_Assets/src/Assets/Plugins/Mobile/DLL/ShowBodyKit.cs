@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]
 public class ShowBodyKit : MonoBehaviour
@@ -29,9 +30,9 @@ public class ShowBodyKit : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex))
+		if (ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Unlocked")
+			if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -45,7 +46,7 @@ public class ShowBodyKit : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Locked")
+			else if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
@@ -56,7 +57,7 @@ public class ShowBodyKit : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex, "Locked");
+			ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "BodyKit" + BodyKitIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitIndex = BodyKitIndex;
 			PurchaseButton.GetComponent<PurchaseBodyKit>().BodyKitPrice = BodyKitPrice;
 			PurchaseButton.SetActive(true);

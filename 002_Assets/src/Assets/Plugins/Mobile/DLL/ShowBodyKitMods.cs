@@ -16,9 +16,9 @@ public class ShowBodyKitMods : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		ModsMenu.SetActive(false);
 		backButton.state = myState.atBodyKitMods;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToBodyKitMods"].normalizedTime = 0f;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToBodyKitMods"].speed = 1f;
-		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToBodyKitMods");
+		Camera.main.GetComponent<Animation>()["CamToBodyKitMods"].normalizedTime = 0f;
+		Camera.main.GetComponent<Animation>()["CamToBodyKitMods"].speed = 1f;
+		Camera.main.GetComponent<Animation>().Play("CamToBodyKitMods");
 		BodyKitModsMain.SetActive(true);
 	}
 

@@ -19,7 +19,7 @@ public class ShowCarSeries : MonoBehaviour
 		MyMenu.GetComponent<AnimSpeed>().ReverseAnim();
 		if (isCamFov)
 		{
-			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
+			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
 	}

@@ -16,16 +16,16 @@ public class ShowColorPalette : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		if (isRim)
 		{
-			UnityEngine.Camera.main.GetComponent<Animation>()["CamToRimPaint"].normalizedTime = 0f;
-			UnityEngine.Camera.main.GetComponent<Animation>()["CamToRimPaint"].speed = 1f;
-			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToRimPaint");
+			Camera.main.GetComponent<Animation>()["CamToRimPaint"].normalizedTime = 0f;
+			Camera.main.GetComponent<Animation>()["CamToRimPaint"].speed = 1f;
+			Camera.main.GetComponent<Animation>().Play("CamToRimPaint");
 			backButton.state = myState.atRimPaint;
 		}
 		else
 		{
-			UnityEngine.Camera.main.GetComponent<Animation>()["CamToBodyPaint"].normalizedTime = 0f;
-			UnityEngine.Camera.main.GetComponent<Animation>()["CamToBodyPaint"].speed = 1f;
-			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToBodyPaint");
+			Camera.main.GetComponent<Animation>()["CamToBodyPaint"].normalizedTime = 0f;
+			Camera.main.GetComponent<Animation>()["CamToBodyPaint"].speed = 1f;
+			Camera.main.GetComponent<Animation>().Play("CamToBodyPaint");
 			backButton.state = myState.atBodyPaint;
 		}
 		ColorPalette.SetActive(true);

@@ -16,9 +16,9 @@ public class ShowColors : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		CustomizationMain.SetActive(false);
 		backButton.state = myState.atColorType;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToPaint"].normalizedTime = 0f;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToPaint"].speed = 1f;
-		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToPaint");
+		Camera.main.GetComponent<Animation>()["CamToPaint"].normalizedTime = 0f;
+		Camera.main.GetComponent<Animation>()["CamToPaint"].speed = 1f;
+		Camera.main.GetComponent<Animation>().Play("CamToPaint");
 		ColorsMain.SetActive(true);
 	}
 

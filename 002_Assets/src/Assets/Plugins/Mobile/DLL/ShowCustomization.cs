@@ -16,9 +16,9 @@ public class ShowCustomization : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		CustomizationMain.SetActive(false);
 		backButton.state = myState.atCustomizationSub;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToMods"].normalizedTime = 0f;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToMods"].speed = 1f;
-		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToMods");
+		Camera.main.GetComponent<Animation>()["CamToMods"].normalizedTime = 0f;
+		Camera.main.GetComponent<Animation>()["CamToMods"].speed = 1f;
+		Camera.main.GetComponent<Animation>().Play("CamToMods");
 		for (int i = 0; i < Cars.Length; i++)
 		{
 			Cars[i].SetActive(false);

@@ -28,7 +28,7 @@ public class ShowGarage : MonoBehaviour
 		MyMenu.GetComponent<AnimSpeed>().ReverseAnim();
 		if (isCamFov)
 		{
-			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
+			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
 	}

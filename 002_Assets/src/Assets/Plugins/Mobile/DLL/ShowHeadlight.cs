@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]
 public class ShowHeadlight : MonoBehaviour
@@ -29,9 +30,9 @@ public class ShowHeadlight : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex))
+		if (ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Unlocked")
+			if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -45,7 +46,7 @@ public class ShowHeadlight : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Locked")
+			else if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
@@ -56,7 +57,7 @@ public class ShowHeadlight : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex, "Locked");
+			ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Headlight" + HeadlightIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightIndex = HeadlightIndex;
 			PurchaseButton.GetComponent<PurchaseHeadlight>().HeadlightPrice = HeadlightPrice;
 			PurchaseButton.SetActive(true);

@@ -16,9 +16,9 @@ public class ShowHeadlightMods : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		ModsMenu.SetActive(false);
 		backButton.state = myState.atHeadlightMods;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHeadlightMods"].normalizedTime = 0f;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHeadlightMods"].speed = 1f;
-		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToHeadlightMods");
+		Camera.main.GetComponent<Animation>()["CamToHeadlightMods"].normalizedTime = 0f;
+		Camera.main.GetComponent<Animation>()["CamToHeadlightMods"].speed = 1f;
+		Camera.main.GetComponent<Animation>().Play("CamToHeadlightMods");
 		HeadlightModsMain.SetActive(true);
 	}
 

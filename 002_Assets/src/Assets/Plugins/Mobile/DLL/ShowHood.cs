@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]
 public class ShowHood : MonoBehaviour
@@ -29,9 +30,9 @@ public class ShowHood : MonoBehaviour
 		PurchaseButton.SetActive(false);
 		ApplyButton.SetActive(false);
 		SelectedCar = carManager.CarIndex;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex))
+		if (ObscuredPrefs.HasKey(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex))
 		{
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Unlocked")
+			if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Unlocked")
 			{
 				if (myLabel.text == "APPLIED")
 				{
@@ -45,7 +46,7 @@ public class ShowHood : MonoBehaviour
 				PurchaseButton.SetActive(false);
 				carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
 			}
-			else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Locked")
+			else if (ObscuredPrefs.GetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex) == "Locked")
 			{
 				ApplyButton.SetActive(false);
 				PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
@@ -56,7 +57,7 @@ public class ShowHood : MonoBehaviour
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex, "Locked");
+			ObscuredPrefs.SetString(carManager.CarNames[SelectedCar] + "Hood" + HoodIndex, "Locked");
 			PurchaseButton.GetComponent<PurchaseHood>().HoodIndex = HoodIndex;
 			PurchaseButton.GetComponent<PurchaseHood>().HoodPrice = HoodPrice;
 			PurchaseButton.SetActive(true);

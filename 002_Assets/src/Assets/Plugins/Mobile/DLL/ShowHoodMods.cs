@@ -16,9 +16,9 @@ public class ShowHoodMods : MonoBehaviour
 		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6f);
 		ModsMenu.SetActive(false);
 		backButton.state = myState.atHoodMods;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHoodMods"].normalizedTime = 0f;
-		UnityEngine.Camera.main.GetComponent<Animation>()["CamToHoodMods"].speed = 1f;
-		UnityEngine.Camera.main.GetComponent<Animation>().Play("CamToHoodMods");
+		Camera.main.GetComponent<Animation>()["CamToHoodMods"].normalizedTime = 0f;
+		Camera.main.GetComponent<Animation>()["CamToHoodMods"].speed = 1f;
+		Camera.main.GetComponent<Animation>().Play("CamToHoodMods");
 		HoodModsMain.SetActive(true);
 	}
 

@@ -18,7 +18,7 @@ public class ShowMultiplayer : MonoBehaviour
 		MyMenu.GetComponent<AnimSpeed>().ReverseAnim();
 		if (isCamFov)
 		{
-			UnityEngine.Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
+			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
 	}
