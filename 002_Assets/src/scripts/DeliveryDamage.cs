@@ -21,8 +21,8 @@ public class DeliveryDamage : MonoBehaviour
 			{
 			Damage = (int)(Damage - damage);
 			DamageLabel.text = Damage.ToString() + " %";
-			 percent = ((float)Damage / 100f);
-			Debug.Log ((float)Damage / 100f);
+			 percent = Damage / 100f;
+			Debug.Log (Damage / 100f);
 			bar.fillAmount = percent;
 			StartCoroutine (NotificationManager.ShowDamage((int) damage));
 

@@ -19,7 +19,7 @@ public class NextChapter : MonoBehaviour
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[("ButtonEffect") as string].length / 6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length / 6);
 		if (isPre) {
 			PreviousChapter.SetActive(true);
 			MyChapter.SetActive(false);

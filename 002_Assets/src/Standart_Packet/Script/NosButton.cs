@@ -23,9 +23,9 @@ public class NosButton : MonoBehaviour
 
 	public float RegenValue;
 
-	public float RegenRate = (float)0.015;
+	public float RegenRate = 0.015f;
 
-	public float BoostValue = (float)2.2;
+	public float BoostValue = 2.2f;
 
 	public int NosLvl;
 
@@ -35,19 +35,19 @@ public class NosButton : MonoBehaviour
 	public virtual void Start()
 	{
 		PlayerCar = GameObject.FindWithTag("Player");
-		NosLvl = ((GetUpgrades)PlayerCar.GetComponent(typeof(GetUpgrades))).NosLvl;
+		NosLvl = PlayerCar.GetComponent<GetUpgrades>().NosLvl;
 		if (NosLvl > 0) {
 			if (NosLvl == 1) {
-				RegenRate = (float)0.02;
-				BoostValue = (float)2.5;
+				RegenRate = 0.02f;
+				BoostValue = 2.5f;
 			}
 			if (NosLvl == 2) {
-				RegenRate = (float)0.025;
-				BoostValue = (float)2.7;
+				RegenRate = 0.025f;
+				BoostValue = 2.7f;
 			}
 		} else {
-			RegenRate = (float)0.015;
-			BoostValue = (float)2.2;
+			RegenRate = 0.015f;
+			BoostValue = 2.2f;
 		}
 	}
 	
@@ -63,7 +63,7 @@ public class NosButton : MonoBehaviour
 			RegenValue = fillBar.fillAmount;
 			if(!(fillBar.fillAmount >= 0.151f)) {
 				isAvailable = false;
-				((RCC_CarControllerV3)PlayerCar.GetComponent(typeof(RCC_CarControllerV3))).boostInput = 1;
+				PlayerCar.GetComponent<RCC_CarControllerV3>().boostInput = 1;
 				isBoosting = false;
 				StartCoroutine(InitRegen());
 			}
@@ -80,15 +80,15 @@ public class NosButton : MonoBehaviour
 	public virtual void OnClick()
 	{
 		if (isAvailable) if (!isBoosting) {
-			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(boostSound);
-			((RCC_CarControllerV3)PlayerCar.GetComponent(typeof(RCC_CarControllerV3))).boostInput = BoostValue;
+			GetComponent<AudioSource>().PlayOneShot(boostSound);
+			PlayerCar.GetComponent<RCC_CarControllerV3>().boostInput = BoostValue;
 			isBoosting = true;
 			ReGenerateNOS = true;
 		} else {
-			((AudioSource)GetComponent(typeof(AudioSource))).Stop();
-			((RCC_CarControllerV3)PlayerCar.GetComponent(typeof(RCC_CarControllerV3))).boostInput = 1;
+			GetComponent<AudioSource>().Stop();
+			PlayerCar.GetComponent<RCC_CarControllerV3>().boostInput = 1;
 			isBoosting = false;
 			ReGenerateNOS = false;
-		} else ((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(boostSoundNA);
+		} else GetComponent<AudioSource>().PlayOneShot(boostSoundNA);
 	}
 }
