@@ -39,7 +39,7 @@ public class RaceTimer : MonoBehaviour
             min = (int)Mathf.Floor(timecount / 60);
             sec = (int)(timecount % 60);
             fraction = (int)((timecount * 10) % 10);
-            TimeMiliSec = (int)(timecount * (1000));
+            TimeMiliSec = (int)(timecount * 1000);
             timeCounter = string.Format("{0:00}:{1:00}:{2:00}", min, sec, fraction);
             myTimerLabel.text = timeCounter;
         }
@@ -51,8 +51,8 @@ public class RaceTimer : MonoBehaviour
         {
             if (ObscuredPrefs.HasKey("MissionTime"))
             {
-                var a = ObscuredPrefs.GetInt("MissionTime");
-                if (TimeMiliSec < a)
+                var missionTime = ObscuredPrefs.GetInt("MissionTime");
+                if (TimeMiliSec < missionTime)
                 {
                     ObscuredPrefs.SetInt("MissionTime", TimeMiliSec);
                 }
@@ -64,8 +64,8 @@ public class RaceTimer : MonoBehaviour
         }
         else
         {
-            var b = ObscuredPrefs.GetInt("TrialTime");
-            if (TimeMiliSec < b)
+            var trialTime = ObscuredPrefs.GetInt("TrialTime");
+            if (TimeMiliSec < trialTime)
             {
                 ObscuredPrefs.SetInt("TrialTime", TimeMiliSec);
             }

@@ -16,12 +16,11 @@ public class SendLevelName : MonoBehaviour
     {
         if (isCarSeries)
         {
-            var a = 0;
-            a = ObscuredPrefs.GetInt(CarName + "Lease");
-            if (a > 0)
+            int lease = ObscuredPrefs.GetInt(CarName + "Lease");
+            if (lease > 0)
             {
-                a = a - 1;
-                ObscuredPrefs.SetInt(CarName + "Lease", a);
+                lease = lease - 1;
+                ObscuredPrefs.SetInt(CarName + "Lease", lease);
             }
         }
         LoadLevel.LevelName = LevelName;

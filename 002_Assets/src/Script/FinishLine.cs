@@ -155,8 +155,7 @@ public class FinishLine : MonoBehaviour {
 	}
 
 	public void SaveScore(){
-		int Money = 0;
-		Money = ObscuredPrefs.GetInt("Money");
+		int Money = ObscuredPrefs.GetInt("Money");
 		Money += TotalEarnings;
 		ObscuredPrefs.SetInt("Money", Money);
 		int modPoints = ObscuredPrefs.GetInt("ModPoints");

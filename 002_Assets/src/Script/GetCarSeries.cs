@@ -61,8 +61,7 @@ public class GetCarSeries : MonoBehaviour {
 		DetailsBase.SetActive(false);
 		if(ObscuredPrefs.GetString(CarName + "Build") != "Built"){
 			LeaseDetail.SetActive(true);
-			int Lease = 0;
-			Lease = ObscuredPrefs.GetInt(CarName + "Lease");
+			int Lease = ObscuredPrefs.GetInt(CarName + "Lease");
 			LeaseToken.text = Lease.ToString();
 		}
 		if(ObscuredPrefs.HasKey("Prestige")){
@@ -70,8 +69,7 @@ public class GetCarSeries : MonoBehaviour {
 			PrestigeCount = ObscuredPrefs.GetInt("PrestigeCount");
 			EnemyPR = BaseEnemyPR + PrestigeCount;
 			if(CarDelivery){
-				int DeliveryPoints = 0;
-				DeliveryPoints = BaseDeliveryHealth + (2 * PrestigeCount);
+				int DeliveryPoints = BaseDeliveryHealth + (2 * PrestigeCount);
 				if(DeliveryPoints < 99)
 					DeliveryHealth = DeliveryPoints;
 			}

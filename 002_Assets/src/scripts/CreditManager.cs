@@ -45,9 +45,9 @@ public class CreditManager : MonoBehaviour
 
 		if (!isGold)
 		{
-			var TotalMoneyy = ObscuredPrefs.GetInt("Money");
-			TotalMoneyy += 2000;
-			ObscuredPrefs.SetInt("Money", TotalMoneyy);
+			var TotalMoneyAdd = ObscuredPrefs.GetInt("Money");
+			TotalMoneyAdd += 2000;
+			ObscuredPrefs.SetInt("Money", TotalMoneyAdd);
 		}
 		else
 		{

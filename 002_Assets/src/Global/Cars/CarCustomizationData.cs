@@ -257,8 +257,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "Rim" + RimToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "RimIndex", RimToPurchase);
 			SelectedRim = ObscuredPrefs.GetInt(CarName + "RimIndex");
-			int num = ModPoints - RimPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - RimPrice);
 			RimModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RimModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -301,8 +300,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "Hood" + HoodToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "HoodIndex", HoodToPurchase);
 			SelectedHood = ObscuredPrefs.GetInt(CarName + "HoodIndex");
-			int num = ModPoints - HoodPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - HoodPrice);
 			HoodModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HoodModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -345,8 +343,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "Headlight" + HeadlightToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "HeadlightIndex", HeadlightToPurchase);
 			SelectedHeadlight = ObscuredPrefs.GetInt(CarName + "HeadlightIndex");
-			int num = ModPoints - HeadlightPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - HeadlightPrice);
 			HeadlightModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = HeadlightModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -389,8 +386,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "Scoop" + ScoopToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "ScoopIndex", ScoopToPurchase);
 			SelectedScoop = ObscuredPrefs.GetInt(CarName + "ScoopIndex");
-			int num = ModPoints - ScoopPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - ScoopPrice);
 			ScoopModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = ScoopModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -433,8 +429,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "Spoiler" + SpoilerToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "SpoilerIndex", SpoilerToPurchase);
 			SelectedSpoiler = ObscuredPrefs.GetInt(CarName + "SpoilerIndex");
-			int num = ModPoints - SpoilerPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - SpoilerPrice);
 			SpoilerModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = SpoilerModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -477,8 +472,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetString(CarName + "RSpoiler" + RSpoilerToPurchase, "Unlocked");
 			ObscuredPrefs.SetInt(CarName + "RSpoilerIndex", RSpoilerToPurchase);
 			SelectedRSpoiler = ObscuredPrefs.GetInt(CarName + "RSpoilerIndex");
-			int num = ModPoints - RSpoilerPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - RSpoilerPrice);
 			RSpoilerModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = RSpoilerModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -546,8 +540,7 @@ public class CarCustomizationData : MonoBehaviour
 			ObscuredPrefs.SetInt(CarName + "BodyKitIndex", KitToPurchase);
 			SelectedBodyKit = ObscuredPrefs.GetInt(CarName + "BodyKitIndex");
 			ObscuredPrefs.SetString(CarName + "HasBodyKit", "Yes");
-			int num = ModPoints - KitPrice;
-			ObscuredPrefs.SetInt("ModPoints", num);
+			ObscuredPrefs.SetInt("ModPoints", ModPoints - KitPrice);
 			BodyKitModsMenu.SetActive(false);
 			PurchaseContinue.GetComponent<PopupOkay>().BackMenu = BodyKitModsMenu;
 			PurchasePopUp.SetActive(true);
@@ -817,13 +810,13 @@ public class CarCustomizationData : MonoBehaviour
 		{
 			SideSkirts[n].SetActive(false);
 		}
-		for (int num = 0; num < Hoods.Length; num++)
+		for (int x = 0; x < Hoods.Length; x++)
 		{
-			Hoods[num].SetActive(false);
+			Hoods[x].SetActive(false);
 		}
-		for (int num2 = 0; num2 < KitSetup[BodyKitToShow].Kits.Length; num2++)
+		for (int y = 0; y < KitSetup[BodyKitToShow].Kits.Length; y++)
 		{
-			KitSetup[BodyKitToShow].Kits[num2].SetActive(true);
+			KitSetup[BodyKitToShow].Kits[y].SetActive(true);
 		}
 		Body.localPosition = KitSetup[BodyKitToShow].BodyPos;
 		WheelTransforms[0].localPosition = KitSetup[BodyKitToShow].RimPos[0];
@@ -834,9 +827,9 @@ public class CarCustomizationData : MonoBehaviour
 
 	public void ReadEnemyData()
 	{
-		int num = UnityEngine.Random.Range(0, Colors.Length);
-		BodyMaterial.SetColor("_Color", Colors[num]);
-		int num2 = UnityEngine.Random.Range(0, FL_Rims.Length);
+		int colorIndex = UnityEngine.Random.Range(0, Colors.Length);
+		BodyMaterial.SetColor("_Color", Colors[colorIndex]);
+		int rimIndex = UnityEngine.Random.Range(0, FL_Rims.Length);
 		for (int i = 0; i < FL_Rims.Length; i++)
 		{
 			FL_Rims[i].SetActive(false);
@@ -844,21 +837,21 @@ public class CarCustomizationData : MonoBehaviour
 			BL_Rims[i].SetActive(false);
 			BR_Rims[i].SetActive(false);
 		}
-		FL_Rims[num2].SetActive(true);
-		FR_Rims[num2].SetActive(true);
-		BL_Rims[num2].SetActive(true);
-		BR_Rims[num2].SetActive(true);
-		RimMaterials[num2].SetColor("_Color", Colors[1]);
-		int num3 = UnityEngine.Random.Range(0, KitSetup.Length);
-		ApplyBodyKitData(num3);
+		FL_Rims[rimIndex].SetActive(true);
+		FR_Rims[rimIndex].SetActive(true);
+		BL_Rims[rimIndex].SetActive(true);
+		BR_Rims[rimIndex].SetActive(true);
+		RimMaterials[rimIndex].SetColor("_Color", Colors[1]);
+		int kitIndex = UnityEngine.Random.Range(0, KitSetup.Length);
+		ApplyBodyKitData(kitIndex);
 		if (HaveHeadlight)
 		{
 			for (int j = 0; j < Headlights.Length; j++)
 			{
 				Headlights[j].SetActive(false);
 			}
-			int num4 = UnityEngine.Random.Range(0, Headlights.Length);
-			Headlights[num4].SetActive(true);
+			int headlightIndex = UnityEngine.Random.Range(0, Headlights.Length);
+			Headlights[headlightIndex].SetActive(true);
 		}
 		if (HaveRoofScoop)
 		{
@@ -866,8 +859,8 @@ public class CarCustomizationData : MonoBehaviour
 			{
 				Scoops[k].SetActive(false);
 			}
-			int num5 = UnityEngine.Random.Range(0, Scoops.Length);
-			Scoops[num5].SetActive(true);
+			int scoopIndex = UnityEngine.Random.Range(0, Scoops.Length);
+			Scoops[scoopIndex].SetActive(true);
 		}
 		if (HasRSpoiler)
 		{
@@ -875,8 +868,8 @@ public class CarCustomizationData : MonoBehaviour
 			{
 				RSpoilers[l].SetActive(false);
 			}
-			int num6 = UnityEngine.Random.Range(0, RSpoilers.Length);
-			RSpoilers[num6].SetActive(true);
+			int rSpoilerIndex = UnityEngine.Random.Range(0, RSpoilers.Length);
+			RSpoilers[rSpoilerIndex].SetActive(true);
 		}
 		if (HaveSpoiler)
 		{
@@ -884,8 +877,8 @@ public class CarCustomizationData : MonoBehaviour
 			{
 				Spoilers[m].SetActive(false);
 			}
-			int num7 = UnityEngine.Random.Range(0, Spoilers.Length);
-			Spoilers[num7].SetActive(true);
+			int spoilerIndex = UnityEngine.Random.Range(0, Spoilers.Length);
+			Spoilers[spoilerIndex].SetActive(true);
 		}
 		if (HaveHood)
 		{
@@ -893,8 +886,8 @@ public class CarCustomizationData : MonoBehaviour
 			{
 				Hoods[n].SetActive(false);
 			}
-			int num8 = UnityEngine.Random.Range(0, Hoods.Length);
-			Hoods[num8].SetActive(true);
+			int hoodIndex = UnityEngine.Random.Range(0, Hoods.Length);
+			Hoods[hoodIndex].SetActive(true);
 		}
 	}
 

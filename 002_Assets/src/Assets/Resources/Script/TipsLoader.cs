@@ -6,8 +6,7 @@ public class TipsLoader : MonoBehaviour {
 
 
 	public virtual void  Start (){
-		int x = 0;
-		x = Random.Range(0, Tips.Length);
+		int x = Random.Range(0, Tips.Length);
 		myLabel.text = Tips[x];
 	}
 }

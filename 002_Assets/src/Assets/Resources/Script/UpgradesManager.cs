@@ -241,9 +241,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"TopSpeed", TopSpeed);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);
 		
@@ -288,9 +288,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"TopSpeed", TopSpeed);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);
@@ -333,9 +333,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"Accel", Accel);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);
@@ -377,9 +377,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"Accel", Accel);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);
@@ -421,9 +421,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"Nitro", Nitro);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);
@@ -464,9 +464,9 @@ public class UpgradesManager : MonoBehaviour {
 		
 		ObscuredPrefs.SetInt(CarName+"Nitro", Nitro);
 		
-		int cash = ObscuredPrefs.GetInt("Token");
-		cash = cash - Price;
-		ObscuredPrefs.SetInt("Token", cash);
+		int tokens = ObscuredPrefs.GetInt("Token");
+		tokens = tokens - Price;
+		ObscuredPrefs.SetInt("Token", tokens);
 		
 		PurchaseContinue.GetComponent<PopupOkay>().BackMenu = Tiles;
 		PurchasePopUp.SetActive(true);

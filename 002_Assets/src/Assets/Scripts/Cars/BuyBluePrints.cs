@@ -88,8 +88,7 @@ public class BuyBluePrints : MonoBehaviour
                     BluePrintsFound += 1;
                     ObscuredPrefs.SetInt(CarName + "BluePrints", BluePrintsFound);
                 }
-                int t=myGold - Price;
-                ObscuredPrefs.SetInt("Gold", t);
+                ObscuredPrefs.SetInt("Gold", myGold - Price);
                 creditManager.GetComponent<CreditManager>().UpdateCredits();
                 PurchaseDone.GetComponent<PopupOkay>().BackMenu = MyMain;
                 PurchasePopUp.SetActive(true);
@@ -112,8 +111,7 @@ public class BuyBluePrints : MonoBehaviour
                     BluePrintsFound += 1;
                     ObscuredPrefs.SetInt(CarName + "BluePrints", BluePrintsFound);
                 }
-                int t=myMoney - Price;
-                ObscuredPrefs.SetInt("Money", t);
+                ObscuredPrefs.SetInt("Money", myMoney - Price);
                 creditManager.GetComponent<CreditManager>().UpdateCredits();
                 PurchaseDone.GetComponent<PopupOkay>().BackMenu = MyMain;
                 PurchasePopUp.SetActive(true);

@@ -147,11 +147,9 @@ public class BlackMarketManager : MonoBehaviour
 			Debug.Log("BLUE PRINTS");
 			
 			int RandomCar = Random.Range(6,9); //SELECT FROM COMMON CARS ONLY
-			int CarBPMax = 0;
-			CarBPMax = ObscuredPrefs.GetInt(CarNames[RandomCar] + "TotalBluePrints");
+			int CarBPMax = ObscuredPrefs.GetInt(CarNames[RandomCar] + "TotalBluePrints");
 			
-			int CarBPCurrent = 0;
-			CarBPCurrent = ObscuredPrefs.GetInt(CarNames[RandomCar] + "BluePrints");
+			int CarBPCurrent = ObscuredPrefs.GetInt(CarNames[RandomCar] + "BluePrints");
 			
 			if(CarBPCurrent < CarBPMax)
 			{
@@ -286,11 +284,9 @@ public class BlackMarketManager : MonoBehaviour
 			
 			int RandomCar = Random.Range(1,5); //SELECT FROM RARE CARS ONLY
 			
-			int CarBPMax = 0;
-			CarBPMax = ObscuredPrefs.GetInt(CarNames[RandomCar] + "TotalBluePrints");
+			int CarBPMax = ObscuredPrefs.GetInt(CarNames[RandomCar] + "TotalBluePrints");
 			
-			int CarBPCurrent = 0;
-			CarBPCurrent = ObscuredPrefs.GetInt(CarNames[RandomCar] + "BluePrints");
+			int CarBPCurrent = ObscuredPrefs.GetInt(CarNames[RandomCar] + "BluePrints");
 			
 			if(CarBPCurrent < CarBPMax)
 			{

@@ -36,14 +36,14 @@ public class AiCarReset : MonoBehaviour
 		Transform[] possibleWaypoints = waypointContainer.GetComponentsInChildren<Transform>();
 		
 		waypoints = waypointContainer.GetComponentsInChildren<Transform>();
-		int currentWaypoint = 0;
+		int i = 0;
 
 		foreach (Transform possibleWaypoint in possibleWaypoints)
 		{
 			if ( possibleWaypoint != waypointContainer.transform)
 			{
-				waypoints[ currentWaypoint ] = possibleWaypoint;
-				currentWaypoint++;
+				waypoints[ i ] = possibleWaypoint;
+				i++;
 			}
 		}
 		

@@ -204,10 +204,9 @@ public class SetupMultiplayer : MonoBehaviour
 		SelectedEnemy = Random.Range(0, 9);
 		EnemyPR = Random.Range(EnemyStockPR[SelectedEnemy], EnemyLeastPR[SelectedEnemy]);
 		EnemyPRLabel.text = EnemyPR.ToString();
-		int name = new int();
-		name = Random.Range(0, EnemyNames.Length);
-		EnemyNameLabel.text = EnemyNames[name];
-		ServerLabel.text = EnemyNames[name];
+		int nameIndex = Random.Range(0, EnemyNames.Length);
+		EnemyNameLabel.text = EnemyNames[nameIndex];
+		ServerLabel.text = EnemyNames[nameIndex];
 		CarNameLabel.text = CarNames[SelectedEnemy];
 		EnemyCarSprite.spriteName = CarSpriteNames[SelectedEnemy];
 		isSearching = true;
@@ -325,9 +324,8 @@ public class SetupMultiplayer : MonoBehaviour
 		SelectedEnemy = Random.Range(0, 9);
 		EnemyPR = Random.Range(EnemyStockPR[SelectedEnemy], EnemyLeastPR[SelectedEnemy]);
 		EnemyPRLabel.text = EnemyPR.ToString();
-		int name = new int();
-		name = Random.Range(0, EnemyNames.Length);
-		EnemyNameLabel.text = EnemyNames[name];
+		int nameIndex = Random.Range(0, EnemyNames.Length);
+		EnemyNameLabel.text = EnemyNames[nameIndex];
 		ServerLabel.text = ObscuredPrefs.GetString("Username");
 		CarNameLabel.text = CarDisplayNames[SelectedEnemy];
 		EnemyCarSprite.spriteName = CarSpriteNames[SelectedEnemy];	

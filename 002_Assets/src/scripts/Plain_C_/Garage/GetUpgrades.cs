@@ -35,8 +35,7 @@ public class GetUpgrades : MonoBehaviour
         else CarPR = StockPR;
 
         //Set Player Car Speed
-        int bonusSpeed; bonusSpeed = 0;
-        bonusSpeed = CarPR - StockPR;
+        int bonusSpeed = CarPR - StockPR;
         CarSpeed = (int)GetComponent<RCC_CarControllerV3>().maxspeed;
         CarSpeed += bonusSpeed;
         GetComponent<RCC_CarControllerV3>().maxspeed = CarSpeed;

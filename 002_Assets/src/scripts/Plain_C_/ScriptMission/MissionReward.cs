@@ -70,15 +70,12 @@ public class MissionReward : MonoBehaviour
         {
             CarName = GameManager.BPCarName;
             int TotalBluePrints;
-            TotalBluePrints = 0;
             //get total blueprints required for current car
             if (CarName == "BRZ") TotalBluePrints = 3;
             else TotalBluePrints = ObscuredPrefs.GetInt(CarName + "TotalBluePrints");
 
             //get current blueprints already collected
-            int BluePrintsFound;
-            BluePrintsFound = 0;
-            BluePrintsFound = ObscuredPrefs.GetInt(CarName + "BluePrints");
+            int BluePrintsFound = ObscuredPrefs.GetInt(CarName + "BluePrints");
 
             //add 1 blueprint of current car to player prefs
             //and turn off other objects before display the blueprint

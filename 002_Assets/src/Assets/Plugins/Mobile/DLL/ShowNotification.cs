@@ -14,9 +14,7 @@ public class ShowNotification : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.2f);
 		@base.SetActive(true);
-		int score;
-		score = new System.Int32();
-		score = UnityEngine.Random.Range(425, 545);
+		int score = UnityEngine.Random.Range(425, 545);
 		NotifyLabel.text = "Cops Avoided + " + score;
 		scoreManager.AddCops(score);
 		yield return new WaitForSeconds(1.5f);
