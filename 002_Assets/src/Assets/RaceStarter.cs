@@ -157,7 +157,4 @@ public class RaceStarter : MonoBehaviour
         ObscuredPrefs.SetString("ControlsShown", "Yes");
         StartCoroutine(StartRace());
     }
-    public virtual void Main()
-    {
-    }
 }

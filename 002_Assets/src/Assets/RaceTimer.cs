@@ -75,8 +75,4 @@ public class RaceTimer : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -13,7 +13,4 @@ public class RemoveTags : MonoBehaviour
             i.tag = "Untagged";
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -66,7 +66,4 @@ public class SelectCar : MonoBehaviour
         CarPR = ObscuredPrefs.GetInt(CarName[SelectedIndex] + "CarPR");
         PRLabel.text = CarPR.ToString();
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -65,7 +65,4 @@ public class SelectRide : MonoBehaviour
         SelectedLabel.text = "Selected";
         SelectionSprite.SetActive(true);
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -26,8 +26,4 @@ public class SendLevelName : MonoBehaviour
         LoadLevel.LevelName = LevelName;
         SceneManager.LoadScene("Loading", LoadSceneMode.Single);
     }
-
-    public virtual void Main()
-    {
-    }
 }

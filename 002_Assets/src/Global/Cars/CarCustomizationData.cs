@@ -895,8 +895,4 @@ public class CarCustomizationData : MonoBehaviour
 	{
 		return UnityEngine.Random.value < 0.5f;
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -101,5 +101,4 @@ public class AiCarReset : MonoBehaviour
 		ResetCar();
 		reset = true;
 	}
-    public virtual void Main() { }
 }

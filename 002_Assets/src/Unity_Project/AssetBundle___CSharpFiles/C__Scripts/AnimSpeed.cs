@@ -41,5 +41,4 @@ public class AnimSpeed : MonoBehaviour
 		StartCoroutine(Offme());
 		
 	}
-    public virtual void Main() { }
 }

@@ -11,5 +11,4 @@ public class ApplyBodyKit : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyBodyKit(BodyKitIndex);
 	}
-    public virtual void Main() { }
 }

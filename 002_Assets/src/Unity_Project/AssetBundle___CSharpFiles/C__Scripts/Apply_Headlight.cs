@@ -11,5 +11,4 @@ public class ApplyHeadlight : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyHeadlight(HeadlightIndex);
 	}
-    public virtual void Main() { }
 }

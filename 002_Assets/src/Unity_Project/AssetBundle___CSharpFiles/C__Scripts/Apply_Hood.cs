@@ -11,5 +11,4 @@ public class ApplyHood : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyHood(HoodIndex);
 	}
-    public virtual void Main() { }
 }

@@ -85,5 +85,4 @@ public class ApplyPaint : MonoBehaviour
 			}
 		}
 	}
-    public virtual void Main() { }
 }

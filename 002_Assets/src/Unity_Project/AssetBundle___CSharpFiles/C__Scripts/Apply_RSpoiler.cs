@@ -11,5 +11,4 @@ public class ApplyRSpoiler : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyRSpoiler(RSpoilerIndex);
 	}
-    public virtual void Main() { }
 }

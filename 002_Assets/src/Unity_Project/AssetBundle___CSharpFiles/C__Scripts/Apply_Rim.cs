@@ -11,5 +11,4 @@ public class ApplyRim : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyRim(RimIndex);
 	}
-    public virtual void Main() { }
 }

@@ -11,5 +11,4 @@ public class ApplyScoop : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplyScoop(ScoopIndex);
 	}
-    public virtual void Main() { }
 }

@@ -11,5 +11,4 @@ public class ApplySpoiler : MonoBehaviour
 	{
 		carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ApplySpoiler(SpoilerIndex);
 	}
-    public virtual void Main() { }
 }

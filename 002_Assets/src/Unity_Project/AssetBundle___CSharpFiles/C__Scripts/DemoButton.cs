@@ -16,5 +16,4 @@ public class DemoButton : MonoBehaviour
 		if (!isBack) NextMenu.SetActive(true);
 		else MyMenu.SetActive(true);
 	}
-    public virtual void Main() { }
 }

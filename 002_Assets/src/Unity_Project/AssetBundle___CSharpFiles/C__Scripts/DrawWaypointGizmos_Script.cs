@@ -15,5 +15,4 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 			
 		}
 	}
-    public virtual void Main() { }
 }

@@ -17,5 +17,4 @@ public class position_sensor : MonoBehaviour
 		Gizmos.color = new Color(1F,0F,0F, 0.5F);
 		Gizmos.DrawCube(new Vector3(	transform.position.x,  transform.position.y + 0.15f,  transform.position.z), new Vector3( 0.3F , 0.3F , 0.3F));
 	}
-    public virtual void Main() { }
 }

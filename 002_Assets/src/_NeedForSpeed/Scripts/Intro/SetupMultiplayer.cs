@@ -352,6 +352,5 @@ public class SetupMultiplayer : MonoBehaviour
 			EnemyDeatilsFailed.SetActive(false);
 		}
 	}
-	public virtual void Main() {}
 
 }

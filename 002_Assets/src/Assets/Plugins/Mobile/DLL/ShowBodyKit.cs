@@ -5,10 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 [Serializable]
 public class ShowBodyKit : MonoBehaviour
 {
-	public ShowBodyKit()
-	{
-	}
-
 	public virtual void OnEnable()
 	{
 		PurchaseButton.SetActive(false);
@@ -64,10 +60,6 @@ public class ShowBodyKit : MonoBehaviour
 			ApplyButton.SetActive(false);
 			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowBodyKit(BodyKitIndex);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public int BodyKitIndex;

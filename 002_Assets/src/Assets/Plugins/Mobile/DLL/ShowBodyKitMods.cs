@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowBodyKitMods : MonoBehaviour
 {
-	public ShowBodyKitMods()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -20,10 +16,6 @@ public class ShowBodyKitMods : MonoBehaviour
 		Camera.main.GetComponent<Animation>()["CamToBodyKitMods"].speed = 1f;
 		Camera.main.GetComponent<Animation>().Play("CamToBodyKitMods");
 		BodyKitModsMain.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject ModsMenu;

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowCarSeries : MonoBehaviour
 {
-	public ShowCarSeries()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -22,10 +18,6 @@ public class ShowCarSeries : MonoBehaviour
 			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject MyMenu;

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowColorPalette : MonoBehaviour
 {
-	public ShowColorPalette()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -30,10 +26,6 @@ public class ShowColorPalette : MonoBehaviour
 		}
 		ColorPalette.SetActive(true);
 		ColorButtons.SetActive(false);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject ColorPalette;

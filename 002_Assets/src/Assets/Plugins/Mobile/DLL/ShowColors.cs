@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowColors : MonoBehaviour
 {
-	public ShowColors()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -20,10 +16,6 @@ public class ShowColors : MonoBehaviour
 		Camera.main.GetComponent<Animation>()["CamToPaint"].speed = 1f;
 		Camera.main.GetComponent<Animation>().Play("CamToPaint");
 		ColorsMain.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject CustomizationMain;

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowCustomization : MonoBehaviour
 {
-	public ShowCustomization()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -26,10 +22,6 @@ public class ShowCustomization : MonoBehaviour
 		CustomizationSub.SetActive(true);
 		Cars[carManager.CarIndex].SetActive(true);
 		CarModsMenu[carManager.CarIndex].SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject CustomizationMain;

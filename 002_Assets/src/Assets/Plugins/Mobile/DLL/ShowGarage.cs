@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowGarage : MonoBehaviour
 {
-	public ShowGarage()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -31,10 +27,6 @@ public class ShowGarage : MonoBehaviour
 			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject MyMenu;

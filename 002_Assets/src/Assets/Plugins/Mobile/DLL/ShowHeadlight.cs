@@ -5,10 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 [Serializable]
 public class ShowHeadlight : MonoBehaviour
 {
-	public ShowHeadlight()
-	{
-	}
-
 	public virtual void OnEnable()
 	{
 		PurchaseButton.SetActive(false);
@@ -64,10 +60,6 @@ public class ShowHeadlight : MonoBehaviour
 			ApplyButton.SetActive(false);
 			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHeadlight(HeadlightIndex);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public int HeadlightIndex;

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowHeadlightMods : MonoBehaviour
 {
-	public ShowHeadlightMods()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -20,10 +16,6 @@ public class ShowHeadlightMods : MonoBehaviour
 		Camera.main.GetComponent<Animation>()["CamToHeadlightMods"].speed = 1f;
 		Camera.main.GetComponent<Animation>().Play("CamToHeadlightMods");
 		HeadlightModsMain.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject ModsMenu;

@@ -5,10 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 [Serializable]
 public class ShowHood : MonoBehaviour
 {
-	public ShowHood()
-	{
-	}
-
 	public virtual void OnEnable()
 	{
 		PurchaseButton.SetActive(false);
@@ -64,10 +60,6 @@ public class ShowHood : MonoBehaviour
 			ApplyButton.SetActive(false);
 			carManager.Cars[carManager.CarIndex].GetComponent<CarCustomizationData>().ShowHood(HoodIndex);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public int HoodIndex;

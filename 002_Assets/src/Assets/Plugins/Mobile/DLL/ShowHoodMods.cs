@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowHoodMods : MonoBehaviour
 {
-	public ShowHoodMods()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -20,10 +16,6 @@ public class ShowHoodMods : MonoBehaviour
 		Camera.main.GetComponent<Animation>()["CamToHoodMods"].speed = 1f;
 		Camera.main.GetComponent<Animation>().Play("CamToHoodMods");
 		HoodModsMain.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject ModsMenu;

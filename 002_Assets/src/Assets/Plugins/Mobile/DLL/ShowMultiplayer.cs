@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowMultiplayer : MonoBehaviour
 {
-	public ShowMultiplayer()
-	{
-	}
-
 	public virtual IEnumerator OnClick()
 	{
 		ButtonEffect.SetActive(true);
@@ -21,10 +17,6 @@ public class ShowMultiplayer : MonoBehaviour
 			Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		}
 		NextMenu.SetActive(true);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public GameObject MyMenu;

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class ShowNotification : MonoBehaviour
 {
-	public ShowNotification()
-	{
-	}
-
 	public virtual IEnumerator CopsAvoided()
 	{
 		yield return new WaitForSeconds(0.2f);
@@ -28,10 +24,6 @@ public class ShowNotification : MonoBehaviour
 		DamageLabel.text = "Damage  -" + DamageAmount.ToString();
 		yield return new WaitForSeconds(1.5f);
 		DamageBase.SetActive(false);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	public UILabel NotifyLabel;

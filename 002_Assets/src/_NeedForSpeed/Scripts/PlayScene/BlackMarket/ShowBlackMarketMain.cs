@@ -18,5 +18,4 @@ public class ShowBlackMarketMain : MonoBehaviour
 		if(isCamFov) Camera.main.GetComponent<Animation>().Play("CamFOV_Garage");
 		NextMenu.SetActive(true);
 	}
-	public virtual void Main() {}
 }

@@ -34,8 +34,4 @@ public class msgToCopManager : MonoBehaviour
             Destroy(gameObject);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -16,10 +16,6 @@ public class msgToParent : MonoBehaviour
         Parent.SendMessage(msg);
     }
 
-    public virtual void Main()
-    {
-    }
-
     public GameObject Parent;
     public string msg;
     public bool HasEffect;
