@@ -11,7 +11,7 @@ public class ShowRewardedPopUp : MonoBehaviour {
 		
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		RewardedMenu.SetActive(true);
 	}

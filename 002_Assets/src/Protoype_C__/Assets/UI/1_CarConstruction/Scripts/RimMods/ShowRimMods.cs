@@ -15,15 +15,15 @@ public class ShowRimMods : MonoBehaviour {
 	
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		ModsMenu.SetActive(false);
 		
 		backButton.state = myState.atRimMods;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToRimMods"].normalizedTime = 0;
+		Camera.main.GetComponent<Animation>()["CamToRimMods"].normalizedTime = 0;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToRimMods"].speed = 1;
+		Camera.main.GetComponent<Animation>()["CamToRimMods"].speed = 1;
 		
 		Camera.main.GetComponent<Animation>().Play("CamToRimMods");
 		

@@ -15,15 +15,15 @@ public class ShowRSpoilerMods : MonoBehaviour {
 		
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		ModsMenu.SetActive(false);
 		
 		backButton.state = myState.atRSpoilerMods;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToRSpoilerMods"].normalizedTime = 0;
+		Camera.main.GetComponent<Animation>()["CamToRSpoilerMods"].normalizedTime = 0;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToRSpoilerMods"].speed = 1;
+		Camera.main.GetComponent<Animation>()["CamToRSpoilerMods"].speed = 1;
 		
 		Camera.main.GetComponent<Animation>().Play("CamToRSpoilerMods");
 		

@@ -15,15 +15,15 @@ public class ShowScoopMods : MonoBehaviour {
 		
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		ModsMenu.SetActive(false);
 		
 		backButton.state = myState.atScoopMods;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToScoopMods"].normalizedTime = 0;
+		Camera.main.GetComponent<Animation>()["CamToScoopMods"].normalizedTime = 0;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToScoopMods"].speed = 1;
+		Camera.main.GetComponent<Animation>()["CamToScoopMods"].speed = 1;
 		
 		Camera.main.GetComponent<Animation>().Play("CamToScoopMods");
 		

@@ -17,7 +17,7 @@ public class ShowSettings : MonoBehaviour {
 		
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		backButton.state = myState.atSettings;
 		

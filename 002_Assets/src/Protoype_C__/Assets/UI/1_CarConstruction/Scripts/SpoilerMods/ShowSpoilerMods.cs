@@ -15,15 +15,15 @@ public class ShowSpoilerMods : MonoBehaviour {
 		
 		ButtonEffect.SetActive(true);
 	
-		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()[@"ButtonEffect"].length/6);
+		yield return new WaitForSeconds(ButtonEffect.GetComponent<Animation>()["ButtonEffect"].length/6);
 		
 		ModsMenu.SetActive(false);
 		
 		backButton.state = myState.atSpoilerMods;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToSpoilerMods"].normalizedTime = 0;
+		Camera.main.GetComponent<Animation>()["CamToSpoilerMods"].normalizedTime = 0;
 		
-		Camera.main.GetComponent<Animation>()[@"CamToSpoilerMods"].speed = 1;
+		Camera.main.GetComponent<Animation>()["CamToSpoilerMods"].speed = 1;
 		
 		Camera.main.GetComponent<Animation>().Play("CamToSpoilerMods");
 		
