@@ -68,7 +68,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is engine
         if (isEngine == true)
         {
-            if (EngineLvl == 0 || EngineLvl == null)
+            if (EngineLvl == 0)
             {
                 AddUp = Random.Range(20, 33);
                 UpgradePrice = 1;
@@ -89,7 +89,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is gear box
         if (isGearBox == true)
         {
-            if (GearLvl == 0 || GearLvl == null)
+            if (GearLvl == 0)
             {
                 AddUp = Random.Range(21, 38);
                 UpgradePrice = 1;
@@ -110,7 +110,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is ECU
         if (isECU == true)
         {
-            if (ECULvl == 0 || ECULvl == null)
+            if (ECULvl == 0)
             {
                 AddUp = Random.Range(21, 33);
                 UpgradePrice = 1;
@@ -131,7 +131,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is Turbo
         if (isTurbo == true)
         {
-            if (TurboLvl == 0 || TurboLvl == null)
+            if (TurboLvl == 0)
             {
                 AddUp = Random.Range(20, 33);
                 UpgradePrice = 1;
@@ -152,7 +152,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is Wheel
         if (isWheel == true)
         {
-            if (WheelLvl == 0 || WheelLvl == null)
+            if (WheelLvl == 0)
             {
                 AddUp = Random.Range(20, 33);
                 UpgradePrice = 1;
@@ -173,7 +173,7 @@ public class GetUpgradeData : MonoBehaviour
         //Check if upgrade is Nitro
         if (isNitro == true)
         {
-            if (NitroLvl == 0 || NitroLvl == null)
+            if (NitroLvl == 0)
             {
                 AddUp = Random.Range(20, 33);
                 UpgradePrice = 1;
