@@ -141,6 +141,18 @@ public class DragRaceTests : Scene
 		Step(1.5f);
 		Assert.True(fill.fillAmount < 0.6f);
 		Assert.False(strip.Meter.Top_Glow.gameObject.activeSelf);
+
+		// A launch, or the race's end, stops the red line's limiter from toggling the handbrake glow.
+		var meter = strip.Meter;
+		strip.Pedal.SendMessage("OnPress", true);
+		FramesUntil(() => meter.isTriggered);
+		meter.SendMessage("StarterLaunched");
+		Step(0.04f);
+		Assert.True(meter.HandbrakeGlow.activeSelf && !meter.isAccel);
+		FramesUntil(() => meter.isTriggered);
+		meter.RaceEnd();
+		Host.Frame();
+		Assert.True(!meter.HandbrakeGlow.activeSelf && meter.isAccel);
 	}
 
 	[Fact]

@@ -89,7 +89,7 @@ public class MeterScript : MonoBehaviour {
 				if(GasFill.fillAmount < 0.790 ){
 					if(GasFill.fillAmount > 0.786 && GasFill.fillAmount < 0.790 && padelShift){
 						isTriggered = true;
-						StartCoroutine(Triggered());
+						StartCoroutine("Triggered");
 					}
 					
 					RPMNeedleRotation += MeterStartSpeed * Time.deltaTime;
@@ -125,7 +125,7 @@ public class MeterScript : MonoBehaviour {
 				if(GasFill.fillAmount < 0.790){
 					if(GasFill.fillAmount > 0.786 && GasFill.fillAmount < 0.790 && !RaceEnded){
 						isTriggered = true;
-						StartCoroutine(Triggered());
+						StartCoroutine("Triggered");
 					} 
 					RPMNeedleRotation += MeterSpeed * Time.deltaTime;
 					Needle.transform.eulerAngles = new Vector3(Needle.transform.eulerAngles.x,Needle.transform.eulerAngles.y ,-RPMNeedleRotation);
@@ -160,7 +160,7 @@ public class MeterScript : MonoBehaviour {
 		currentGear = 1;
 		Launch_Zone.SetActive(false);
 		End_Zone.SetActive(true);
-		StopCoroutine(Triggered());
+		StopCoroutine("Triggered");
 		isTriggered = false;
 		isAccel = false;
 		launched = true;
@@ -295,6 +295,6 @@ public class MeterScript : MonoBehaviour {
 	}
 
 	public void RaceEnd(){
-		StopCoroutine(Triggered());
+		StopCoroutine("Triggered");
 	}
 }
