@@ -3,6 +3,7 @@ using StandIn;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RewardedAdTests : Scene
@@ -24,6 +25,14 @@ public class RewardedAdTests : Scene
 		Host.Frame();
 		Assert.Equal(2, ObscuredPrefs.GetInt("GTRLease"));
 		Assert.True(lease.RewardReceived.activeSelf && !lease.RewardMain.activeSelf);
+
+		// The garage loaded again: only the new popup hears the ad, which loads again once on its close.
+		SceneManager.LoadScene("Garage");
+		lease = On(Wire(Off<LeaseReward>(), "RewardedID", "lease-unit", "CarName", "Supra", "RewardMain", Obj("LeaseMain")));
+		Step(0.04f);
+		int loads = RewardBasedVideoAd.Instance.loads;
+		lease.ShowRewarded();
+		Assert.Equal(loads + 2, RewardBasedVideoAd.Instance.loads);
 		Host.Reset();
 
 		lease = On(Wire(Off<LeaseReward>(), "RewardedID", "", "CarName", "Supra", "RewardMain", Obj("LeaseMain")));
@@ -69,7 +78,9 @@ public class RewardedAdTests : Scene
 		ObscuredPrefs.SetInt("GameStarted", 4);
 		reward = On(Wire(Off<UnityReward>(), "RewardedID", "cash-unit"));
 		Step(0.1f);
+		int loads = RewardBasedVideoAd.Instance.loads;
 		reward.ShowGoldRewarded();
+		Assert.Equal(loads + 2, RewardBasedVideoAd.Instance.loads);
 		Host.Frame();
 		Assert.Equal(10, ObscuredPrefs.GetInt("Gold"));
 	}

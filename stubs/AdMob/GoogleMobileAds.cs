@@ -27,7 +27,7 @@ namespace GoogleMobileAds.Api
 	{
 		internal static RewardBasedVideoAd instance;
 		bool loaded;
-		public int shown;
+		public int shown, loads;
 
 		public static RewardBasedVideoAd Instance => instance ??= new RewardBasedVideoAd();
 
@@ -41,6 +41,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
+			loads++;
 			StandIn.Host.Later(() =>
 			{
 				if (string.IsNullOrEmpty(adUnitId)) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });

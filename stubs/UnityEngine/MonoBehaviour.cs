@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.MonoBehaviour and coroutines: the engine calls the scripts' messages
-// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable) by name as Unity does.
+// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) by name as Unity does.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -104,6 +104,7 @@ namespace UnityEngine
 			if (destroyed) return;
 			if (activeInHierarchy) Deactivated();
 			foreach (var child in transform.children.ToList()) child.gameObject.DestroyNow();
+			foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) b.Invoke("OnDestroy");
 			destroyed = true;
 			foreach (var c in components) c.destroyed = true;
 			if (transform.parent != null) transform.parent.children.Remove(transform);

@@ -36,6 +36,17 @@ public class LeaseReward : MonoBehaviour
         LoadRewared();
     }
 
+    void OnDestroy()
+    {
+        rewardBasedVideoAd.OnAdClosed -= HandleOnAdClosed;
+        rewardBasedVideoAd.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+        rewardBasedVideoAd.OnAdLeavingApplication -= HandleOnAdLeavingApplication;
+        rewardBasedVideoAd.OnAdLoaded -= HandleOnAdLoaded;
+        rewardBasedVideoAd.OnAdOpening -= HandleOnAdOpening;
+        rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
+        rewardBasedVideoAd.OnAdStarted -= HandleOnAdStarted;
+    }
+
     public event EventHandler<EventArgs> OnAdLoaded;
 
     public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -65,6 +76,7 @@ public class LeaseReward : MonoBehaviour
 
         if (rewardBasedVideoAd.IsLoaded())
         {
+            rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
             rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
             rewardBasedVideoAd.Show();
             LoadRewared();

@@ -43,6 +43,17 @@ public class UnityReward : MonoBehaviour
     }
 
     
+    void OnDestroy()
+    {
+        rewardBasedVideoAd.OnAdClosed -= HandleOnAdClosed;
+        rewardBasedVideoAd.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+        rewardBasedVideoAd.OnAdLeavingApplication -= HandleOnAdLeavingApplication;
+        rewardBasedVideoAd.OnAdLoaded -= HandleOnAdLoaded;
+        rewardBasedVideoAd.OnAdOpening -= HandleOnAdOpening;
+        rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
+        rewardBasedVideoAd.OnAdStarted -= HandleOnAdStarted;
+    }
+
     public event EventHandler<EventArgs> OnAdLoaded;
 
     public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -77,6 +88,7 @@ public class UnityReward : MonoBehaviour
 
                 if (rewardBasedVideoAd.IsLoaded())
                 {
+                    rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
                     rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
                     isGold = false;
                     rewardBasedVideoAd.Show();
@@ -110,6 +122,7 @@ public class UnityReward : MonoBehaviour
                 }
                 else if (rewardBasedVideoAd.IsLoaded())
                 {
+                    rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
                     rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
                     isGold = false;
                     rewardBasedVideoAd.Show();
@@ -128,6 +141,7 @@ public class UnityReward : MonoBehaviour
             //Show Admob
             if (rewardBasedVideoAd.IsLoaded())
             {
+                rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
                 rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
                 isGold = false;
                 rewardBasedVideoAd.Show();
@@ -147,6 +161,7 @@ public class UnityReward : MonoBehaviour
             {
                 if (rewardBasedVideoAd.IsLoaded())
                 {
+                    rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
                     rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
                     isGold = true;
                     
@@ -185,6 +200,7 @@ public class UnityReward : MonoBehaviour
         {
             if (rewardBasedVideoAd.IsLoaded())
             {
+                rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
                 rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
                 isGold = true;
                 
