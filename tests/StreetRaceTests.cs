@@ -375,6 +375,9 @@ public class StreetRaceTests : Scene
 		Step(4);
 		t.PlayerCar.SendMessage("ResetCar");
 		Assert.Equal(50, t.PlayerCar.transform.position.z);
+		t.Place(t.PlayerCar, 100);
+		Step(0.1f);
+		Assert.Equal(3, t.PlayerCar.GetComponent<PercentageCalculate>().myWayPoint);
 	}
 
 	[Fact]

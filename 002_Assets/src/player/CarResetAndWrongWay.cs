@@ -37,7 +37,7 @@ public class CarResetAndWrongWay : MonoBehaviour {
 
 	public virtual void GetWaypoints (){
 		Transform[] pathTranforms = waypointContainer.GetComponentsInChildren<Transform>();
-		waypoints = waypointContainer.GetComponentsInChildren<Transform>();
+		waypoints = new Transform[pathTranforms.Length - 1];
 		
 		int i = 0;
 		foreach(Transform pathTransform in pathTranforms){

@@ -35,7 +35,7 @@ public class AiCarReset : MonoBehaviour
 	{
 		Transform[] possibleWaypoints = waypointContainer.GetComponentsInChildren<Transform>();
 		
-		waypoints = waypointContainer.GetComponentsInChildren<Transform>();
+		waypoints = new Transform[possibleWaypoints.Length - 1];
 		int i = 0;
 
 		foreach (Transform possibleWaypoint in possibleWaypoints)
