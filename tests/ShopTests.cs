@@ -113,6 +113,7 @@ public class ShopTests : Scene
 			Assert.Equal(kind == 2 ? tokens + 3 : tokens, ObscuredPrefs.GetInt("Token"));
 			int added = Enumerable.Range(0, 9).Sum(i => ObscuredPrefs.GetInt("Car" + i + "BluePrints")) - prints;
 			Assert.InRange(added, kind == 1 ? 1 : 0, kind == 1 ? (rare ? 2 : 1) : 0);
+			if (rare && kind == 1) Assert.Equal("x " + added, market.BPAmount_Label[1].text);
 			Assert.False(cards[1].activeSelf);
 			Assert.False(cards[0].GetComponent<FlipCard>().isFlipable);
 			foreach (var s in shown) s.SetActive(false);
@@ -150,6 +151,9 @@ public class ShopTests : Scene
 		market.PurchaseRare();
 		Assert.True(market.ErrorPopUp.activeSelf);
 		Assert.Equal(5, ObscuredPrefs.GetInt("Gold"));
+		FlipUntilEachReward(market, true, 8000);
+		// One blueprint left on each rare car: its card shows x 1, not the earlier bonus.
+		for (int i = 1; i < 5; i++) ObscuredPrefs.SetInt("Car" + i + "BluePrints", 4);
 		FlipUntilEachReward(market, true, 8000);
 	}
 

@@ -306,7 +306,10 @@ public class BlackMarketManager : MonoBehaviour
 					BPAmount_Label[card].text = "x " + Bonus;
 				}
 				else
+				{
 					CarBPCurrent = CarBPCurrent + 1;
+					BPAmount_Label[card].text = "x 1";
+				}
 				
 				ObscuredPrefs.SetInt(CarNames[RandomCar] + "BluePrints",CarBPCurrent);
 				
