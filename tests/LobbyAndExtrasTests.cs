@@ -68,7 +68,7 @@ public class LobbyTests : Scene
 		ads.InterstitialID = "lobby-ad";
 		ads.UnityGameID = "game";
 		var names = Enumerable.Range(0, 9).Select(i => "Car" + i).ToArray();
-		var setup = Wire(Off<SetupMultiplayer>(), "url", FreeUrl(), "CarNames", names, "CarDisplayNames", names, "CarSpriteNames", names,
+		var setup = Wire(Off<SetupMultiplayer>(), "url", FreeUrl(), "CarNames", names, "CarDisplayNames", Enumerable.Range(0, 9).Select(i => "Car " + i).ToArray(), "CarSpriteNames", names,
 			"EnemyStockPR", Enumerable.Repeat(300, 9).ToArray(), "EnemyLeastPR", Enumerable.Repeat(350, 9).ToArray(), "EnemyNames", new[] { "Rex", "Kai" },
 			"RaceTitle", "ONLINE", "backButton", Add<BackButton>());
 		setup.connectionCheck.isConnected = connected;
@@ -155,6 +155,7 @@ public class LobbyTests : Scene
 		lobby.SendMessage("SearchMain");
 		Step(14.1f);
 		Assert.Equal("LOBBY JOINED", lobby.TitleLabel.text);
+		Assert.Equal("Car " + lobby.SelectedEnemy, lobby.CarNameLabel.text);
 		Assert.Equal(1, Advertisement.shown);
 		Assert.Equal(myState.atLobbyJoined, lobby.backButton.state);
 		Step(16);

@@ -207,7 +207,7 @@ public class SetupMultiplayer : MonoBehaviour
 		int nameIndex = Random.Range(0, EnemyNames.Length);
 		EnemyNameLabel.text = EnemyNames[nameIndex];
 		ServerLabel.text = EnemyNames[nameIndex];
-		CarNameLabel.text = CarNames[SelectedEnemy];
+		CarNameLabel.text = CarDisplayNames[SelectedEnemy];
 		EnemyCarSprite.spriteName = CarSpriteNames[SelectedEnemy];
 		isSearching = true;
 		yield return new WaitForSeconds(Random.Range(3, 13));
